@@ -1,0 +1,61 @@
+namespace FenvoRo.Spirometry
+{
+    /// <summary>
+    /// Values up to TV are implicit, running 0 to 43. The values from 44 on are fixed explicitly,
+    /// so inserting a member earlier in the list shifts only the implicit ones.
+    /// </summary>
+    public enum SpirometryParameter
+    {
+        FEV1,
+        FVC,
+        PEF,
+        FEV1_FVC,
+        FEF50,
+        FEF75,
+        FEF2575,
+        I50,
+        R50,
+        PIF,
+        MVV,
+        VC,
+        FEF25,
+        FIVC,
+        FEV05,
+        FEV75,
+        FEV3,
+        FEV6,
+        FEV75_VC,
+        FEV1_VC,
+        FEV3_VC,
+        FEV3_FVC,
+        FEV75_FEV6,
+        FEV1_FEV6,
+        MEF_VC,
+        MEF_FVC,
+        FIV1,
+        FIR,
+        FIF25,
+        FIF50,
+        FIF75,
+        MET,
+        FET,
+        IC,
+        ERV,
+        IRV,
+        FRC,
+        RV,
+        TLC,
+        RV_TLC,
+        FRC_TLC,
+        RINT_E,
+        RINT_I,
+        TV,
+
+        EVC = 44,
+        IVC = 45,
+        FEV075 = 46,
+        FEV05_VC = 47,
+        FEV05_FVC = 48,
+        EV = 49
+    }
+}

@@ -1,0 +1,14 @@
+namespace MicroSpirometerApp.Controls
+{
+    /// <summary>
+    /// Connection state shown for the device.
+    /// </summary>
+    public enum DeviceStatus
+    {
+        Connected,
+        Checking,
+        NotConnected,
+        UnknownDevice,
+        CommsError
+    }
+}
