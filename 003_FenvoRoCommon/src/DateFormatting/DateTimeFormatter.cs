@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace FenvoRo.Common.DateFormatting {
     /// <summary>
@@ -38,17 +39,16 @@ namespace FenvoRo.Common.DateFormatting {
             // 03-05-2024, Universal 2024-03-05.
             switch (displayFormat) {
                         case DateDisplayFormat.European:
-                            // The separator is joined into the pattern as a literal, so the "/"
-                            // custom specifier never applies and the current culture cannot swap
-                            // it.
-                            return dt.ToString("dd" + seperator + "MM" + seperator + "yyyy");
+                            // "/" in a pattern is the culture's date separator, so the invariant
+                            // culture keeps the chosen separator.
+                            return dt.ToString("dd" + seperator + "MM" + seperator + "yyyy", CultureInfo.InvariantCulture);
                         case DateDisplayFormat.American:
-                            return dt.ToString("MM" + seperator + "dd" + seperator + "yyyy");
+                            return dt.ToString("MM" + seperator + "dd" + seperator + "yyyy", CultureInfo.InvariantCulture);
                         case DateDisplayFormat.Universal:
-                            return dt.ToString("yyyy" + seperator + "MM" + seperator + "dd");
+                            return dt.ToString("yyyy" + seperator + "MM" + seperator + "dd", CultureInfo.InvariantCulture);
                         // Values outside the enum fall back to European order.
                         default:
-                            return dt.ToString("dd" + seperator + "MM" + seperator + "yyyy");
+                            return dt.ToString("dd" + seperator + "MM" + seperator + "yyyy", CultureInfo.InvariantCulture);
                     }
         }
     }
