@@ -41,5 +41,9 @@ namespace FenvoRo.Spirometry
         /// A forced test is selected as the best test by best PEF.
         /// </summary>
         Pef = 103,
+        /// <summary>
+        /// The best test the device builds for a stage from its blows.
+        /// </summary>
+        BestExcellent = 104,
     }
 }

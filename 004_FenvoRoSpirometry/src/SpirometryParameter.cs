@@ -56,6 +56,8 @@ namespace FenvoRo.Spirometry
         FEV075 = 46,
         FEV05_VC = 47,
         FEV05_FVC = 48,
-        EV = 49
+        EV = 49,
+        FEF2575_FVC = 50,
+        FEF75_FVC = 51
     }
 }

@@ -10,6 +10,8 @@ namespace FenvoRo.Spirometry.Interpretations
         AtsOld,
         Enright,
         Nice,
-        Nlhep
+        Nlhep,
+        NIOSHGERMAN,
+        GANA
     }
 }

@@ -48,9 +48,7 @@ namespace FenvoRo.Spirometry.Interpretations
                 case InterpretationType.BoderlineObstruction:
                     return rp.GetString("INTERP_BORDERLINEOBSTRUCTION");
                 case InterpretationType.MildObstruction:
-                    // The key here has a different prefix from its neighbours. It must match the
-                    // resource file exactly.
-                    return rp.GetString("INTER_MILDOBSTRUCTION");
+                    return rp.GetString("INTERP_MILDOBSTRUCTION");
                 case InterpretationType.ModerateObstruction:
                     return rp.GetString("INTERP_MODERATEOBSTRUCTION");
                 case InterpretationType.ModerateSevereObstruction:

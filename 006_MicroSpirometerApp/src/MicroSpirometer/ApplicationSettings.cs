@@ -1,7 +1,6 @@
 using System.Text;
 
 using MicroSpirometer;
-using MicroSpirometer.Values;
 
 using FenvoRo.Spirometry;
 using FenvoRo.Spirometry.Interpretations;
@@ -10,7 +9,6 @@ using FenvoRo.Spirometry.Settings;
 using FenvoRo.Common;
 using FenvoRo.Common.Units;
 using FenvoRo.Common.DateFormatting;
-using FenvoRo.Common.MetaData;
 
 using MicroSpirometer.Region;
 

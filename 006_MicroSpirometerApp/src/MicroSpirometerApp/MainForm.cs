@@ -7,14 +7,11 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using MicroSpirometer ;
-using MicroSpirometer.Examinations ;
 using MicroSpirometer.Region;
-using MicroSpirometer.Sessions;
 using MicroSpirometer.Settings ;
 
 using FenvoRo.Spirometry;
 using FenvoRo.Common.Examinations;
-using FenvoRo.Common.Spirometry;
 using FenvoRo.WindowsForms;
 using FenvoRo.WindowsForms.Forms;
 using FenvoRo.WindowsForms.General;

@@ -8,6 +8,7 @@ namespace ZalraLia
     {
         WaitingForReply,
         Ready,
+        ErrorOccured,
         Finished,
         Error
     }

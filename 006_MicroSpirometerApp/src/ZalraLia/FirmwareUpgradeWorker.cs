@@ -137,6 +137,7 @@ namespace ZalraLia
                                 dataLength = br.Read(data, 0, dataLength);
 
                                 m_dev.SendPacketUpgradeData(packetInd, data, dataLength);
+                                m_status = Status.WaitingForReply;
                             }
                             else
                             {
@@ -144,8 +145,6 @@ namespace ZalraLia
                                 m_status = Status.Finished;
                                 ReportProgress(100);
                             }
-
-                            m_status = Status.WaitingForReply;
                         }
                         else if (state == stateMachineEndIndex)
                         {

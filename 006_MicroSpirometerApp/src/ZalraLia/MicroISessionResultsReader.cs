@@ -113,12 +113,12 @@ namespace ZalraLia
 
 			if (old_firmware)
 				{
-				Measurement MVV = new Measurement(SpirometryParameter.MVVpred.ToString(), this.ReadFloat());
+				Measurement MVV = new Measurement(SpirometryParameter.MVV.ToString(), this.ReadFloat());
 				test.Measurements.Add(new KeyValuePair<String, IMeasurement>(MVV.Name, MVV));
 				}
 			else
 				{
-				Measurement VEVol = new Measurement(SpirometryParameter.VEVol.ToString(), this.ReadFloat());
+				Measurement VEVol = new Measurement(SpirometryParameter.EV.ToString(), this.ReadFloat());
 				test.Measurements.Add(new KeyValuePair<String, IMeasurement>(VEVol.Name, VEVol));
 				}
 

@@ -142,7 +142,7 @@ namespace ZalraLia
         private void USBEventHandler(object sender,System.ComponentModel.ProgressChangedEventArgs e)
         {
             CommsState state = (CommsState)(e.ProgressPercentage);
-            if (state == CommsState.CommsTx)
+            if (state == CommsState.cmsTxDone)
             {
                 // After a send, the reply is read only when one is expected. The flag is then
                 // reset to true, so a send that sets it false skips exactly one reply.
@@ -152,7 +152,7 @@ namespace ZalraLia
                 }
                 this.expectReplyPacket = true;
             }
-            else if (state == CommsState.CommsRx)
+            else if (state == CommsState.cmsRxTimeout)
             {
                 Console.WriteLine("Rx Timeout: "+this.m_rxTimeoutCount);
                 // Each receive timeout retries after 100 ms. On the third timeout in a row, the
@@ -167,14 +167,14 @@ namespace ZalraLia
                 System.Threading.Thread.Sleep(100);
                 this.ReadPacket(this.m_buffer, SZ_BUFFER, this.m_pt);
             }
-            else if (state == CommsState.CommsRxDone)
+            else if (state == CommsState.cmsRxDone)
             {
                 // Any packet received, including ones this switch ignores, clears the timeout
                 // count.
                 this.m_rxTimeoutCount = 0; //rx timeout count is reset, called to allow comms state to be reported before timeout count reset
                 // m_pt is also the packet type passed to every later ReadPacket call, so it always
                 // follows the last received type.
-                m_pt = GetLastPacket();
+                m_pt = (MicroPacketType)GetLastPacket();
                 int len = GetLastPacketDataLength();
 
                 Encoding enc = Encoding.UTF8;
@@ -469,7 +469,7 @@ namespace ZalraLia
             SpirometryTest test = resultsReader.ReadTest();
             // Tests marked as best go to BestTests, and all others go to Tests. Exam must already
             // be set by an exam-start packet.
-            if (test.BestTest == ForcedBestTestType.NotBest)
+            if (test.BestTest == ForcedBestTestType.None)
             {
                 this.Exam.Tests.Add(test);
             }

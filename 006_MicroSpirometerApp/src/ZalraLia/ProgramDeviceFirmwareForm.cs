@@ -471,6 +471,7 @@ namespace ZalraLia
                 this.Hide();
                 return;
             }
+            StartDeviceUpgrade();
         }
 
         private void fileReader_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -569,7 +570,7 @@ namespace ZalraLia
             // value is a path the user picked.
             if (this.fileLocationTextBox.Text.Length > 0)
             {
-                StartDeviceUpgrade();
+                StartFileReader();
                 return;
             }
 

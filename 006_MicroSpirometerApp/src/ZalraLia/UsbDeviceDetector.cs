@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using CommsNET;
+using ZalraLia.Platform;
 
 namespace ZalraLia
 {

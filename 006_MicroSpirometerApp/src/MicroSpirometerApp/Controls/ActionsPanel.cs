@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoRo.Common.Examinations;
-using FenvoRo.WindowsForms.Localization;
 using MicroSpirometerApp.Properties;
 
 namespace MicroSpirometerApp.Controls

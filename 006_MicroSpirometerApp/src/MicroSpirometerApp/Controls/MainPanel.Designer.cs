@@ -5,22 +5,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using CommsNET;
-using CommsNET.Serial;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
-using FenvoRo.Common.Collections;
 using FenvoRo.Common.Examinations;
-using FenvoRo.Common.Threading;
-using FenvoRo.Common.Logging;
 using FenvoRo.Common;
-using FenvoRo.Spirometry.FileFormats.Spirolab;
-using FenvoRo.Spirometry.Sensors;
-using FenvoRo.Spirometry.Tests.Calibration;
-using FenvoRo.Spirometry.Sensors.Localization;
-using FenvoRo.Spirometry.Utilities;
-using FenvoRo.Spirometry.References.Ddish;
 using FenvoRo.Spirometry;
 using FenvoRo.WindowsForms.General;
-using FenvoRo.WindowsForms.InventionControls;
 
 namespace MicroSpirometerApp.Controls
 {

@@ -1,12 +1,11 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using GraphControl;
+using static MicroSpirometerApp.Printing.GraphControl;
 using FenvoRo.Spirometry;
 using FenvoRo.Spirometry.Settings;
 using FenvoRo.Common.Examinations;
 using FenvoRo.Common.Units;
-using FenvoRo.Common.Displaying;
 using FenvoRo.Common;
 
 namespace MicroSpirometerApp.Printing
@@ -104,7 +103,7 @@ namespace MicroSpirometerApp.Printing
                         waveform.Points.Add(point);
                     }
 
-                    var vt = ((SpirometryTest)test).Measurements[SpirometryParameter.Vt.ToString()];
+                    var vt = ((SpirometryTest)test).Measurements[SpirometryParameter.FET.ToString()];
                     // When a Vt measurement exists, the trace's end time is pulled to Vt by
                     // spreading the difference over the last few points with doubling weights.
                     if (vt != null && vtTimeCompensationIncPoints > 0)

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using GraphControl;
+using static MicroSpirometerApp.Printing.GraphControl;
 using FenvoRo.Common;
 using FenvoRo.Common.Examinations;
 using FenvoRo.Spirometry;

@@ -3,17 +3,12 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 using FenvoRo.WindowsForms;
-using FenvoRo.WindowsForms.Graphs;
 using FenvoRo.WindowsForms.Printing;
 using FenvoRo.Spirometry;
-using MicroSpirometer.Spirometry;
 using MicroSpirometer.Settings;
 using MicroSpirometerApp.Predicteds;
-using MicroSpirometerApp.Gui;
-using MicroSpirometerApp.Display;
 using FenvoRo.Common;
 using FenvoRo.Common.Examinations;
-using FenvoRo.Common.Settings;
 using FenvoRo.Common.Units;
 using FenvoRo.Common.DateFormatting;
 using MicroSpirometerApp.Properties;
@@ -80,8 +75,8 @@ namespace MicroSpirometerApp.Printing
             SpirometryParameter.FEV1,
             SpirometryParameter.FVC,
             SpirometryParameter.FEV6,
-            SpirometryParameter.FEV1FVC,
-            SpirometryParameter.FEV1FEV6,
+            SpirometryParameter.FEV1_FVC,
+            SpirometryParameter.FEV1_FEV6,
             SpirometryParameter.PEF,
             SpirometryParameter.FEF25,
             SpirometryParameter.FEF2575,
@@ -258,8 +253,8 @@ namespace MicroSpirometerApp.Printing
                     case EthnicOrigin.Caucasian:
                         str = rp.GetString("ORIGIN_CAUCASIAN");
                         break;
-                    case EthnicOrigin.Non_Caucasian:
-                        str = rp.GetString("ORIGIN_NONCAUCASIAN");
+                    case EthnicOrigin.NonCaucasian:
+                        str = rp.GetString("ORIGIN_NON_CAUCASIAN");
                         break;
                     case EthnicOrigin.Hispanic:
                         str = rp.GetString("ORIGIN_HISPANIC");
@@ -276,10 +271,10 @@ namespace MicroSpirometerApp.Printing
                     case EthnicOrigin.Other:
                         str = rp.GetString("ORIGIN_OTHER");
                         break;
-                    case EthnicOrigin.NE_Asian:
+                    case EthnicOrigin.NeAsian:
                         str = rp.GetString("ORIGIN_NEASIAN");
                         break;
-                    case EthnicOrigin.SE_Asian:
+                    case EthnicOrigin.SeAsian:
                         str = rp.GetString("ORIGIN_SEASIAN");
                         break;
                     // Origins not listed above print as not specified.
@@ -457,7 +452,7 @@ namespace MicroSpirometerApp.Printing
             // With ReportSumResultsLikeDevice set, only the variation columns matching
             // settings.VariationDisplayType are kept. Otherwise percent, z-score and SD columns
             // are all printed.
-            if (!Settings.Default.ReportSumResultsLikeDevice || (settings.VariationDisplayType == VariationDisplayType.Percentage))
+            if (!Settings.Default.ReportSumResultsLikeDevice || (settings.VariationDisplayType == VariationDisplayType.PercentPredicted))
             {
                 tmpColumn = new PrintTable.Column(Column_ResultBaseRatio, rp.GetString("PERCENT_PRED"), 135, StringAlignment.Far, StringAlignment.Far);
                 table.Columns.Add(tmpColumn);
@@ -471,7 +466,7 @@ namespace MicroSpirometerApp.Printing
             compStr1 = string.Format(rp.GetString("RPT_POST_N"), 1);
             table.Columns.Add(new PrintTable.Column(Column_ResultPost1, compStr1, 162, StringAlignment.Far, StringAlignment.Far));
 
-            if (!Settings.Default.ReportSumResultsLikeDevice || (settings.VariationDisplayType == VariationDisplayType.Percentage))
+            if (!Settings.Default.ReportSumResultsLikeDevice || (settings.VariationDisplayType == VariationDisplayType.PercentPredicted))
             {
                 table.Columns.Add(new PrintTable.Column(Column_ResultPost1Ratio, rp.GetString("PERCENT_PRED"), 135, StringAlignment.Far, StringAlignment.Far));
             }
@@ -673,11 +668,11 @@ namespace MicroSpirometerApp.Printing
             {
                 if (stage < exam.BestTests.Count)
                 {
-                    var bestForcedTest = exam.BestTests[stage];
+                    var bestForcedTest = (SpirometryTest)exam.BestTests[stage];
 
                     // Every test of the stage gets its own row, then the stage's best test is
                     // added once more as the closing row of that stage.
-                    foreach (var test in exam.Tests)
+                    foreach (SpirometryTest test in exam.Tests)
                     {
                         if (test.Stage == stage)
                         {
@@ -690,7 +685,7 @@ namespace MicroSpirometerApp.Printing
                     table.Rows.Add(rowBestForced);
                 }
 
-                if (exam.HasWarning(stage, ExamWarningFlags.NoAcceptableResult))
+                if (exam.HasWarning(stage, ExamWarningFlags.BestTestFromAllBadBlows))
                 {
                     string warningText = rp.GetString("WARNING_NO_GOOD_TESTS");
 
@@ -773,10 +768,10 @@ namespace MicroSpirometerApp.Printing
                         row.Cells.Add(new PrintTable.Cell(formatter.GetFormattedValueWithUnits(SpirometryParameter.FEV6, (float)forcedTest.Measurements[SpirometryParameter.FEV6.ToString()].Value)));
                         break;
                     case Column_FEV1FVC:
-                        row.Cells.Add(new PrintTable.Cell(formatter.GetFormattedValueWithUnits(SpirometryParameter.FEV1FVC, (float)forcedTest.Measurements[SpirometryParameter.FEV1FVC.ToString()].Value)));
+                        row.Cells.Add(new PrintTable.Cell(formatter.GetFormattedValueWithUnits(SpirometryParameter.FEV1_FVC, (float)forcedTest.Measurements[SpirometryParameter.FEV1_FVC.ToString()].Value)));
                         break;
                     case Column_FEV1FEV6:
-                        row.Cells.Add(new PrintTable.Cell(formatter.GetFormattedValueWithUnits(SpirometryParameter.FEV1FEV6, (float)forcedTest.Measurements[SpirometryParameter.FEV1FEV6.ToString()].Value)));
+                        row.Cells.Add(new PrintTable.Cell(formatter.GetFormattedValueWithUnits(SpirometryParameter.FEV1_FEV6, (float)forcedTest.Measurements[SpirometryParameter.FEV1_FEV6.ToString()].Value)));
                         break;
                     case Column_FEF25:
                         row.Cells.Add(new PrintTable.Cell(formatter.GetFormattedValueWithUnits(SpirometryParameter.FEF25, (float)forcedTest.Measurements[SpirometryParameter.FEF25.ToString()].Value)));

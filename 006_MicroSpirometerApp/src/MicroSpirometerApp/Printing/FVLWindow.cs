@@ -93,13 +93,13 @@ namespace MicroSpirometerApp.Printing
 						// Despite the variable names, maxPredictedFvc holds the PEFR bound and is
 						// compared with maxPEF; maxPredictedPef holds the FVC bound and is
 						// compared with maxFVC.
-						maxPredictedFvc = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEFR).Max;
+						maxPredictedFvc = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Max;
 
 						// A Max of -1 means no upper limit, so the predicted value plus one is
 						// used instead.
 						if (maxPredictedFvc == -1)
 						{
-							maxPredictedFvc = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEFR).Actual + 1;
+							maxPredictedFvc = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Actual + 1;
 						}
 
 						maxPredictedPef = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Max;
@@ -229,7 +229,7 @@ namespace MicroSpirometerApp.Printing
 			{
 				PredictedValue pv;
 
-				pv = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEFR);
+				pv = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF);
 				
 				Single predictedPEF = 0;
 
@@ -299,7 +299,7 @@ namespace MicroSpirometerApp.Printing
 					maxFVC = (Single)pValue.Max;
 				}
 
-				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEFR);
+				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF);
 				Single minPEF = 0;
 				Single maxPEF = 0;
 
@@ -309,7 +309,7 @@ namespace MicroSpirometerApp.Printing
 					maxPEF = (Single)pValue.Max;
 				}
 
-				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF75_25);
+				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FEF2575);
 				Single minPF2575 = 0;
 				Single maxPF2575 = 0;
 
@@ -319,7 +319,7 @@ namespace MicroSpirometerApp.Printing
 					maxPF2575 = (Single)pValue.Max;
 				}
 
-				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF50);
+				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FEF50);
 				Single minPF50 = 0;
 				Single maxPF50 = 0;
 
@@ -329,7 +329,7 @@ namespace MicroSpirometerApp.Printing
 					maxPF50 = (Single)pValue.Max;
 				}
 
-				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF25);
+				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FEF25);
 				Single minPF25 = 0;
 				Single maxPF25 = 0;
 

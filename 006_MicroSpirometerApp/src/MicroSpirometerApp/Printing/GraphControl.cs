@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 
-using FenvoRo.Spirometry.Reporting;
 
 namespace MicroSpirometerApp.Printing
 	{

@@ -4,9 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using FenvoRo.Common;
 using FenvoRo.Common.Examinations;
-using FenvoRo.Common.TraceBuilder;
-using FenvoRo.Common.External;
-using FenvoRo.Common.External.FEV1FVC;
 
 namespace MicroSpirometerApp.Printing
 {
@@ -94,6 +91,11 @@ namespace MicroSpirometerApp.Printing
 			get { return colourLine; }
 			set { colourLine = value; }
 		}
+
+		/// <summary>
+		/// Pen width of the predicted line, in graph units as the FVL predicted line.
+		/// </summary>
+		public float LineWidthPredicted = 30;
 
         public bool ShowGrid
         {

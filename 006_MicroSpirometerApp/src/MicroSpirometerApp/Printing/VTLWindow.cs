@@ -8,7 +8,7 @@ using FenvoRo.Common;
 using FenvoRo.Common.Examinations;
 using FenvoRo.Spirometry;
 
-using GraphControl;
+using static MicroSpirometerApp.Printing.GraphControl;
 
 namespace MicroSpirometerApp.Printing
 {

@@ -1456,6 +1456,15 @@ namespace MicroSpirometerApp.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to UK.
+        /// </summary>
+        internal static string REGION_UK {
+            get {
+                return ResourceManager.GetString("REGION_UK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Description.
         /// </summary>
         internal static string REPORT_DESCRIPTION {
