@@ -41,6 +41,7 @@ public class MMDevice: Packet
 		if ((m_pPort == null) || m_pPort.GetType() == typeof(Comms)) {
 			if (m_pPort == null) {
 				m_pPort = new Comms();
+				m_pPort.AddHandler(EventHandler);
 			}
 
 			ser = (Comms) m_pPort;
@@ -68,6 +69,7 @@ public class MMDevice: Packet
 	public void CreateSerialPort() {
 		if (m_pPort == null) {
 			m_pPort = new Comms();
+			m_pPort.AddHandler(EventHandler);
 		}
 	}
 
@@ -79,6 +81,8 @@ public class MMDevice: Packet
 			// Each Create call only takes effect when there is no port yet, so the first kind
 			// created stays until disposal.
 			m_pPort = new CommsNETPort.MMUSB.Comms();
+			// The port's completions drive Packet's state machine.
+			m_pPort.AddHandler(EventHandler);
 		}
 	}
 
@@ -88,6 +92,7 @@ public class MMDevice: Packet
 	public void CreateModemPort() {
 		if (m_pPort == null) {
 			m_pPort = new CommsNETPort.Modem.Comms();
+			m_pPort.AddHandler(EventHandler);
 		}
 	}
 

@@ -705,8 +705,9 @@ public abstract partial class Packet : Protocol
 		// PACKET_RETRY_COUNT attempts (5) the read ends with cmsRxError.
 		if (m_pPort != null && m_retries++ < PACKET_RETRY_COUNT) {
 			m_buf[0] = NACK;
-			base.Send(m_buf, 1);
+			// The state is set first: a blocking port reports the send before Send returns.
 			m_state = PacketState.ST_SIG1;
+			base.Send(m_buf, 1);
 		} else {
 			Quit(CommsProgressState.cmsRxError);
 		}
@@ -723,6 +724,8 @@ public abstract partial class Packet : Protocol
 			// reports evt.
 			if (m_retries++ < PACKET_RETRY_COUNT) {
 				m_state = PacketState.ST_TXPACKET;
+				// The answer to the frame was read into m_buf[0], over its SIGNAL1.
+				m_buf[0] = SIGNAL1;
 				base.Send(m_buf, m_len);
 			} else {
 				Quit(evt);
