@@ -133,6 +133,7 @@ namespace ZalraLia
         private bool expectReplyPacket=true;
         public MicroSpirometerDevice()
         {
+            CreateUSBPort();
             AddHandler(new System.ComponentModel.ProgressChangedEventHandler(this.USBEventHandler));
             m_buffer = new byte[SZ_BUFFER];
             m_pt = 0;

@@ -158,7 +158,8 @@ namespace ZalraLia
         public bool IsConnected()
         {
             MMDevice MMLib = new MMDevice();
-            MMLib.Open("USB", false);
+            MMLib.CreateUSBPort();
+            MMLib.Open("USB", false, null);
             bool opened = MMLib.IsOpenProp;
 
             return opened;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoRo.Common;
@@ -25,8 +26,9 @@ namespace MicroSpirometerApp.Controls
             SpirometryParameter.PEF, SpirometryParameter.FEF2575, SpirometryParameter.FEF75
         };
 
-        private readonly TableLayoutPanel graphsPanel = new TableLayoutPanel { Dock = DockStyle.Top, Height = 250, ColumnCount = 2 };
-        private readonly ListView resultsListView = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
+        private readonly TableLayoutPanel graphsPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
+        private readonly ListView resultsListView = new ListView { Dock = DockStyle.Bottom, Height = 130, View = View.Details, FullRowSelect = true };
+        private readonly List<GraphWindow> graphWindows = new List<GraphWindow>();
         private readonly Label interpretationLabel = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft };
 
         public ResultsPanel()
@@ -38,8 +40,8 @@ namespace MicroSpirometerApp.Controls
             closeButton.Click += delegate { Hide(); };
             bottomPanel.Controls.Add(interpretationLabel);
             bottomPanel.Controls.Add(closeButton);
-            Controls.Add(resultsListView);
             Controls.Add(graphsPanel);
+            Controls.Add(resultsListView);
             Controls.Add(bottomPanel);
             BackColor = Color.White;
             Visible = false;
@@ -49,11 +51,12 @@ namespace MicroSpirometerApp.Controls
         {
             IResourceProvider rp = new LocalisedResourceProvider(Resources.ResourceManager);
 
-            foreach (Control graph in graphsPanel.Controls)
-                graph.Dispose();
             graphsPanel.Controls.Clear();
-            AddGraph(new BestFvlWindow(rp), predicted, exam, rp.GetString("RPT_BEST_FLOW_VOLUME_GRAPH"));
-            AddGraph(new BestVtlWindow(rp), predicted, exam, rp.GetString("RPT_BEST_VOLUME_TIME_GRAPH"));
+            foreach (GraphWindow window in graphWindows)
+                window.Dispose();
+            graphWindows.Clear();
+            AddGraph(new BestFvlWindow(rp), predicted, exam);
+            AddGraph(new BestVtlWindow(rp), predicted, exam);
 
             ParameterFormatter formatter = new ParameterFormatter(rp, FlowUnit.Lps);
             ResultFormatter resultFormatter = new ResultFormatter(rp);
@@ -103,7 +106,7 @@ namespace MicroSpirometerApp.Controls
             return row;
         }
 
-        private void AddGraph(GraphWindow window, PredictedValuesList predicted, SpirometryExam exam, string title)
+        private void AddGraph(GraphWindow window, PredictedValuesList predicted, SpirometryExam exam)
         {
             window.PredictedValues = predicted;
             window.ShowGrid = true;
@@ -111,12 +114,11 @@ namespace MicroSpirometerApp.Controls
             window.ExpiratoryOnly = true;
             window.Initialise();
             window.Update(exam, null);
-            window.Text = title;
-            window.TopLevel = false;
-            window.FormBorderStyle = FormBorderStyle.None;
-            window.Dock = DockStyle.Fill;
-            graphsPanel.Controls.Add(window);
-            window.Show();
+            // The window's graph control is shown in the panel; the window keeps drawing its
+            // predicted overlay.
+            window.Graph.Dock = DockStyle.Fill;
+            graphsPanel.Controls.Add(window.Graph);
+            graphWindows.Add(window);
         }
     }
 }

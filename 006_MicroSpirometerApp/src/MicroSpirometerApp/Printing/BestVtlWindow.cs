@@ -97,7 +97,8 @@ namespace MicroSpirometerApp.Printing
 					}
 
 					// Modify the last point on the waveform to be right, if needed
-					IMeasurement fetMeasurement = exam.BestTests[testIndex].Measurements[SpirometryParameter.FET.ToString()];
+					IMeasurement fetMeasurement;
+					exam.BestTests[testIndex].Measurements.TryGetValue(SpirometryParameter.FET.ToString(), out fetMeasurement);
 					if ((fetMeasurement != null) && (vtTimeCompensationIncPoints > 0))
 					{
 						PointF pointModify;

@@ -137,7 +137,7 @@ namespace MicroSpirometerApp.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool ReportSumResultsLikeDevice {
             get {
                 return ((bool)(this["ReportSumResultsLikeDevice"]));
