@@ -31,3 +31,6 @@ using System.Runtime.InteropServices;
 //
 [assembly: AssemblyVersion("2.1.0.4")]
 [assembly: AssemblyFileVersion("1.4.4.0")]
+
+// The tests drive the program's own workers and forms.
+[assembly: InternalsVisibleTo("MicroSpirometer.Tests")]

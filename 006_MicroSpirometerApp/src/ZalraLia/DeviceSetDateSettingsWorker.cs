@@ -32,8 +32,8 @@ namespace ZalraLia
                 int stage = 0; //0 =set time; 1=DLS
                 int totalStages = 2; //0 =set time; 1=DLS
 
-                // The loop runs while the status orders below Error, so Error or Finished ends it.
-                while (m_status < Status.Error)
+                // The loop runs while the status orders below Finished, so Error or Finished ends it.
+                while (m_status < Status.Finished)
                 {
                     if (CancellationPending)
                     {
