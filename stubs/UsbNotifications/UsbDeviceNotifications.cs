@@ -60,7 +60,9 @@ public static class UsbDeviceNotifications
             Marshal.WriteInt32(broadcast, 0, headerSize + (name.Length + 1) * 2);
             Marshal.WriteInt32(broadcast, 4, DBT_DEVTYP_DEVICEINTERFACE);
             Marshal.Copy(classGuid.ToByteArray(), 0, new IntPtr(broadcast.ToInt64() + 12), 16);
-            Marshal.Copy(name.ToCharArray(), 0, new IntPtr(broadcast.ToInt64() + headerSize), name.Length);
+            // Windows writes the name in UTF-16; Mono's marshaller reads the structure's name
+            // (char[], CharSet.Unicode) one byte a character, so it is written that way here.
+            Marshal.Copy(System.Text.Encoding.ASCII.GetBytes(name), 0, new IntPtr(broadcast.ToInt64() + headerSize), name.Length);
             Message m = Message.Create(window.Handle, WM_DEVICECHANGE, new IntPtr(eventType), broadcast);
             typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(window, new object[] { m });

@@ -23,6 +23,7 @@ public class AppTests : IDisposable
 {
     internal static readonly string Session = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/MicroIDevice/session.txt"));
     internal readonly MicroIDevice device;
+    bool stopped;
 
     public AppTests()
     {
@@ -32,9 +33,12 @@ public class AppTests : IDisposable
         device.Start();
     }
 
+    // Once only: a test may unplug the device before the end.
     public void Dispose()
     {
-        device.Stop();
+        if (!stopped)
+            device.Stop();
+        stopped = true;
     }
 
     internal static RunWorkerCompletedEventArgs Finish(DeviceCommsWorker worker)
@@ -182,6 +186,7 @@ public class AppTests : IDisposable
     {
         // 2000 bytes: the last data packet is followed by an empty one.
         string file = S19File(40, 2000);
+        UiDriver.OnUiThread();
         ProgramDeviceFirmwareForm form = new ProgramDeviceFirmwareForm();
         UiDriver.Drive(form, f => f.ShowDialog(),
             UiDriver.Step(() => true, () =>
@@ -298,6 +303,13 @@ static class UiDriver
         show(form);
         timer.Dispose();
         Assert.Equal(steps.Length, next);
+    }
+
+    // The program's forms are made on its UI thread, whose context the workers they start report
+    // to; a test thread has the test framework's context instead.
+    internal static void OnUiThread()
+    {
+        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
     }
 
     internal static T Find<T>(Control parent, Func<T, bool> match) where T : Control

@@ -59,6 +59,7 @@ public class UiTests : IDisposable
     [Fact]
     public void StartShowsTheDeviceAndClosingMinimisesToTheTray()
     {
+        UiDriver.OnUiThread();
         MainForm form = new MainForm();
         bool minimised = false;
         UiDriver.Drive(form, f => Application.Run(f), new[]
@@ -71,8 +72,36 @@ public class UiTests : IDisposable
     }
 
     [Fact]
+    public void DeviceRemovalAndArrivalAreFollowed()
+    {
+        UiDriver.OnUiThread();
+        MainForm form = new MainForm();
+        MicroIDevice replugged = null;
+        Func<bool> status = () => Shown(form, "No device detected.") != null;
+        try
+        {
+            UiDriver.Drive(form, f => Application.Run(f), new[]
+            {
+                Do(DeviceShown(form), () => device.Dispose()),
+                Do(status, () =>
+                {
+                    replugged = new MicroIDevice(Environment.GetEnvironmentVariable("MICROI_DEVICE"), AppTests.Session);
+                    replugged.Start();
+                }),
+                Do(() => Shown(form, "Device Detected") != null && Shown(form, "3") != null, () => { }),
+            }.Concat(Quit(form)).ToArray());
+        }
+        finally
+        {
+            if (replugged != null)
+                replugged.Stop();
+        }
+    }
+
+    [Fact]
     public void LanguageChoiceRelocalisesAndIsSaved()
     {
+        UiDriver.OnUiThread();
         MainForm form = new MainForm();
         string culture = null;
         try
@@ -99,6 +128,7 @@ public class UiTests : IDisposable
     [Fact]
     public void ServiceAreaNeedsThePasswordAndOpensTheTestTool()
     {
+        UiDriver.OnUiThread();
         MainForm form = new MainForm();
         bool testToolOpened = false;
         Settings.Default.AllowDeviceUpgrade = false;

@@ -118,6 +118,8 @@ namespace MicroSpirometerApp
 		/// </summary>
 		private void startupWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			// Built here, on the UI thread: a drop-down made on another thread does not open.
+			this.CreateAndAddLanguageButton(this.language);
 			this.Hide();			
 			mainToolStrip.Show();
 			mainFramePanel.Dock = DockStyle.Fill;
@@ -210,7 +212,6 @@ namespace MicroSpirometerApp
 			System.Threading.Thread.CurrentThread.CurrentUICulture = this.culture;
 			this.CreateAndAddMainPanel();
 			this.CreateAndAddResultsPanel();
-			this.CreateAndAddLanguageButton(this.language);
 			// Keeps the startup panel visible for at least two seconds.
 			System.Threading.Thread.Sleep(2000);
 		}
