@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -186,15 +188,17 @@ public class AppTests : IDisposable
     {
         // 2000 bytes: the last data packet is followed by an empty one.
         string file = S19File(40, 2000);
-        UiDriver.OnUiThread();
-        ProgramDeviceFirmwareForm form = new ProgramDeviceFirmwareForm();
-        UiDriver.Drive(form, f => f.ShowDialog(),
-            UiDriver.Step(() => true, () =>
-            {
-                UiDriver.Find<TextBox>(form, c => true).Text = file;
-                UiDriver.Find<Button>(form, b => b.Text == "&Next").PerformClick();
-            }),
-            UiDriver.Step(() => UiDriver.Find<Button>(form, b => b.Text == "Finish") != null, () => { }));
+        UiDriver.OnUi(() =>
+        {
+            ProgramDeviceFirmwareForm form = new ProgramDeviceFirmwareForm();
+            UiDriver.Drive(form, f => f.ShowDialog(),
+                UiDriver.Step(() => true, () =>
+                {
+                    UiDriver.Find<TextBox>(form, c => true).Text = file;
+                    UiDriver.Find<Button>(form, b => b.Text == "&Next").PerformClick();
+                }),
+                UiDriver.Step(() => UiDriver.Find<Button>(form, b => b.Text == "Finish") != null, () => { }));
+        });
         Assert.Equal(File.ReadAllBytes(file), device.UpgradeReceived);
         Assert.False(device.BootloaderMode);
     }
@@ -231,8 +235,12 @@ public class ReportTests : IClassFixture<ReportTests.Upload>
     [Fact]
     public void ResultsAreShownOnScreen()
     {
-        ResultsPanel panel = new ResultsPanel();
-        panel.ShowOldResults(upload.Worker.PredictedList, upload.Worker.Exam);
+        ResultsPanel panel = null;
+        UiDriver.OnUi(() =>
+        {
+            panel = new ResultsPanel();
+            panel.ShowOldResults(upload.Worker.PredictedList, upload.Worker.Exam);
+        });
         ListView table = UiDriver.Find<ListView>(panel, c => true);
         Assert.Equal(new[] { "Base", "Base", "Base", "Base", "Pred" }, table.Items.Cast<ListViewItem>().Select(i => i.Text));
         Assert.Equal("3.41 L", table.Items[0].SubItems[1].Text.Replace(',', '.'));
@@ -305,12 +313,40 @@ static class UiDriver
         Assert.Equal(steps.Length, next);
     }
 
-    // The program's forms are made on its UI thread, whose context the workers they start report
-    // to; a test thread has the test framework's context instead.
-    internal static void OnUiThread()
+    static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+
+    // Runs a test on the one UI thread of the test run, with that thread's Windows Forms context,
+    // as the program runs on its UI thread: Mono posts every such context's work to the first
+    // thread that used one, so the tests share one.
+    internal static void OnUi(Action test)
     {
-        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        if (uiWork.Count == 0 && ui == null)
+        {
+            ui = new Thread(() => { foreach (Action work in uiWork.GetConsumingEnumerable()) work(); }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+        }
+        ExceptionDispatchInfo failure = null;
+        ManualResetEventSlim done = new ManualResetEventSlim();
+        uiWork.Add(() =>
+        {
+            try
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                test();
+            }
+            catch (Exception e)
+            {
+                failure = ExceptionDispatchInfo.Capture(e);
+            }
+            done.Set();
+        });
+        Assert.True(done.Wait(120000), "the UI thread did not finish the test");
+        if (failure != null)
+            failure.Throw();
     }
+
+    static Thread ui;
 
     internal static T Find<T>(Control parent, Func<T, bool> match) where T : Control
     {

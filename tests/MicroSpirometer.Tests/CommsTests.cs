@@ -103,7 +103,7 @@ public class CommsTests
         string[] got = null;
         int uiThread = 0;
         bool onUi = false;
-        Thread ui = new Thread(() =>
+        Action ui = () =>
         {
             // As in the app, the check starts from the window's message loop.
             Form window = new Form();
@@ -117,13 +117,10 @@ public class CommsTests
                 quit.Start();
             };
             Application.Run(window);
-        });
-        ui.SetApartmentState(ApartmentState.STA);
-        ui.IsBackground = true;
-        ui.Start();
+        };
         try
         {
-            Assert.True(ui.Join(10000), "UI thread did not finish");
+            UiDriver.OnUi(ui);
             Assert.True(onUi);
             Assert.Equal(new[] { "MICRO I V2.03", "MI0012345" }, got);
             Assert.Equal(new[] { CommsState.cmsTxDone, CommsState.cmsRxDone, CommsState.cmsTxDone, CommsState.cmsRxDone }, events.ToArray());

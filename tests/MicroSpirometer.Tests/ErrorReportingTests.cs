@@ -45,12 +45,12 @@ public class ErrorReportingTests
             ExceptionReporter.ReporterUrl = Url;
             ExceptionReporter.AppName = "MicroIPCApp";
             string shown = null;
-            WithDialogs(() => ExceptionReporter.ReportAndLogException(new InvalidOperationException("Device went away")),
+            UiDriver.OnUi(() => WithDialogs(() => ExceptionReporter.ReportAndLogException(new InvalidOperationException("Device went away")),
                 dialog =>
                 {
                     shown = dialog.GetType().Name + ":" + Find(dialog, "Device went away").Text;
                     ((Button)Find(dialog, "Send Report")).PerformClick();
-                });
+                }));
             Assert.Equal("ExceptionForm:Device went away", shown);
             Assert.Single(server.Posts);
             Assert.Equal("MicroIPCApp", server.Posts[0]["App"]);

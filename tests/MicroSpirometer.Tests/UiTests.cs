@@ -59,152 +59,166 @@ public class UiTests : IDisposable
     [Fact]
     public void StartShowsTheDeviceAndClosingMinimisesToTheTray()
     {
-        UiDriver.OnUiThread();
-        MainForm form = new MainForm();
-        bool minimised = false;
-        UiDriver.Drive(form, f => Application.Run(f), new[]
+        UiDriver.OnUi(() =>
         {
-            Do(DeviceShown(form), () => form.Close()),
-            Answer("No"),
-            Do(() => !form.Visible, () => minimised = form.WindowState == FormWindowState.Minimized),
-        }.Concat(Quit(form)).ToArray());
-        Assert.True(minimised);
+            MainForm form = new MainForm();
+            bool minimised = false;
+            UiDriver.Drive(form, f => Application.Run(f), new[]
+            {
+                Do(DeviceShown(form), () => form.Close()),
+                Answer("No"),
+                Do(() => !form.Visible, () => minimised = form.WindowState == FormWindowState.Minimized),
+            }.Concat(Quit(form)).ToArray());
+            Assert.True(minimised);
+        });
     }
 
     [Fact]
     public void DeviceRemovalAndArrivalAreFollowed()
     {
-        UiDriver.OnUiThread();
-        MainForm form = new MainForm();
-        MicroIDevice replugged = null;
-        Func<bool> status = () => Shown(form, "No device detected.") != null;
-        try
+        UiDriver.OnUi(() =>
         {
-            UiDriver.Drive(form, f => Application.Run(f), new[]
+            MainForm form = new MainForm();
+            MicroIDevice replugged = null;
+            Func<bool> status = () => Shown(form, "No device detected.") != null;
+            try
             {
-                Do(DeviceShown(form), () => device.Dispose()),
-                Do(status, () =>
+                UiDriver.Drive(form, f => Application.Run(f), new[]
                 {
-                    replugged = new MicroIDevice(Environment.GetEnvironmentVariable("MICROI_DEVICE"), AppTests.Session);
-                    replugged.Start();
-                }),
-                Do(() => Shown(form, "Device Detected") != null && Shown(form, "3") != null, () => { }),
-            }.Concat(Quit(form)).ToArray());
-        }
-        finally
-        {
-            if (replugged != null)
-                replugged.Stop();
-        }
+                    Do(DeviceShown(form), () => device.Dispose()),
+                    Do(status, () =>
+                    {
+                        replugged = new MicroIDevice(Environment.GetEnvironmentVariable("MICROI_DEVICE"), AppTests.Session);
+                        replugged.Start();
+                    }),
+                    Do(() => Shown(form, "Device Detected") != null && Shown(form, "3") != null, () => { }),
+                }.Concat(Quit(form)).ToArray());
+            }
+            finally
+            {
+                if (replugged != null)
+                    replugged.Stop();
+            }
+        });
     }
 
     [Fact]
     public void LanguageChoiceRelocalisesAndIsSaved()
     {
-        UiDriver.OnUiThread();
-        MainForm form = new MainForm();
-        string culture = null;
-        try
+        UiDriver.OnUi(() =>
         {
-            UiDriver.Drive(form, f => Application.Run(f), new[]
+            MainForm form = new MainForm();
+            string culture = null;
+            try
             {
-                Do(DeviceShown(form), () =>
+                UiDriver.Drive(form, f => Application.Run(f), new[]
                 {
-                    UiDriver.Find<ToolStrip>(form, t => true).Items.OfType<LanguageToolStripDropDownButton>().Single()
-                        .DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Deutsch").PerformClick();
-                    culture = Thread.CurrentThread.CurrentUICulture.Name;
-                }),
-            }.Concat(Quit(form)).ToArray());
-            Assert.Equal("German", Settings.Default.Language);
-            Assert.Equal("de", culture);
-        }
-        finally
-        {
-            Settings.Default.Language = "English";
-            Settings.Default.Save();
-        }
+                    Do(DeviceShown(form), () =>
+                    {
+                        UiDriver.Find<ToolStrip>(form, t => true).Items.OfType<LanguageToolStripDropDownButton>().Single()
+                            .DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Deutsch").PerformClick();
+                        culture = Thread.CurrentThread.CurrentUICulture.Name;
+                    }),
+                }.Concat(Quit(form)).ToArray());
+                Assert.Equal("German", Settings.Default.Language);
+                Assert.Equal("de", culture);
+            }
+            finally
+            {
+                Settings.Default.Language = "English";
+                Settings.Default.Save();
+            }
+        });
     }
 
     [Fact]
     public void ServiceAreaNeedsThePasswordAndOpensTheTestTool()
     {
-        UiDriver.OnUiThread();
-        MainForm form = new MainForm();
-        bool testToolOpened = false;
-        Settings.Default.AllowDeviceUpgrade = false;
-        UiDriver.Drive(form, f => Application.Run(f), new[]
+        UiDriver.OnUi(() =>
         {
-            Do(DeviceShown(form), () => typeof(MainForm).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new object[] { new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Delete) })),
-            Do(() => UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm) != null, () =>
+            MainForm form = new MainForm();
+            bool testToolOpened = false;
+            Settings.Default.AllowDeviceUpgrade = false;
+            UiDriver.Drive(form, f => Application.Run(f), new[]
             {
-                Form password = UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm);
-                UiDriver.Find<TextBox>(password, t => true).Text = "guess";
-                ButtonOf(password, "OK").PerformClick();
-            }),
-            Answer("OK"),
-            Do(() => UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm) != null, () =>
-            {
-                Form password = UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm);
-                UiDriver.Find<TextBox>(password, t => true).Text = "password";
-                ButtonOf(password, "OK").PerformClick();
-            }),
-            Do(() => UiDriver.Dialog(d => d is ServiceForm) != null, () =>
-            {
-                Form service = UiDriver.Dialog(d => d is ServiceForm);
-                UiDriver.Find<CheckBox>(service, c => c.Text == "Allow device firmware upgrade").Checked = true;
-                ButtonOf(service, "Device test tool...").PerformClick();
-            }),
-            Do(() => UiDriver.Dialog(d => d is Form1) != null, () => { testToolOpened = true; UiDriver.Dialog(d => d is Form1).Close(); }),
-            Do(() => UiDriver.Dialog(d => d is ServiceForm) != null, () => ButtonOf(UiDriver.Dialog(d => d is ServiceForm), "Save").PerformClick()),
-            Do(() => UiDriver.Dialog(d => d.Modal) == null, () => { }),
-        }.Concat(Quit(form)).ToArray());
-        Assert.True(testToolOpened);
-        Assert.True(Settings.Default.AllowDeviceUpgrade);
+                Do(DeviceShown(form), () => typeof(MainForm).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Delete) })),
+                Do(() => UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm) != null, () =>
+                {
+                    Form password = UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm);
+                    UiDriver.Find<TextBox>(password, t => true).Text = "guess";
+                    ButtonOf(password, "OK").PerformClick();
+                }),
+                Answer("OK"),
+                Do(() => UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm) != null, () =>
+                {
+                    Form password = UiDriver.Dialog(d => d is FenvoRo.WindowsForms.Security.PasswordForm);
+                    UiDriver.Find<TextBox>(password, t => true).Text = "password";
+                    ButtonOf(password, "OK").PerformClick();
+                }),
+                Do(() => UiDriver.Dialog(d => d is ServiceForm) != null, () =>
+                {
+                    Form service = UiDriver.Dialog(d => d is ServiceForm);
+                    UiDriver.Find<CheckBox>(service, c => c.Text == "Allow device firmware upgrade").Checked = true;
+                    ButtonOf(service, "Device test tool...").PerformClick();
+                }),
+                Do(() => UiDriver.Dialog(d => d is Form1) != null, () => { testToolOpened = true; UiDriver.Dialog(d => d is Form1).Close(); }),
+                Do(() => UiDriver.Dialog(d => d is ServiceForm) != null, () => ButtonOf(UiDriver.Dialog(d => d is ServiceForm), "Save").PerformClick()),
+                Do(() => UiDriver.Dialog(d => d.Modal) == null, () => { }),
+            }.Concat(Quit(form)).ToArray());
+            Assert.True(testToolOpened);
+            Assert.True(Settings.Default.AllowDeviceUpgrade);
+        });
     }
 
     [Fact]
     public void AboutShowsTheProgramAndReportSettingsAreSaved()
     {
-        AboutForm about = new AboutForm();
-        UiDriver.Drive(about, f => f.ShowDialog(),
-            Do(() => Shown(about, Application.ProductName + "\nVersion " + Application.ProductVersion + "\n" + Application.CompanyName) != null, () => { }));
-
-        SwSettingsReportForm report = new SwSettingsReportForm();
-        UiDriver.Drive(report, f => f.ShowDialog(), Do(() => true, () =>
+        UiDriver.OnUi(() =>
         {
-            UiDriver.Find<TextBox>(report, t => t.Text == Settings.Default.ReportTitle).Text = "Lung function";
-            UiDriver.Find<CheckBox>(report, c => c.Text == "Grey scale").Checked = true;
-            ButtonOf(report, "Save").PerformClick();
-        }));
-        Assert.Equal("Lung function", Settings.Default.ReportTitle);
-        Assert.True(Settings.Default.ReportRenderGreyScale);
-        Settings.Default.Reset();
+            AboutForm about = new AboutForm();
+            UiDriver.Drive(about, f => f.ShowDialog(),
+                Do(() => Shown(about, Application.ProductName + "\nVersion " + Application.ProductVersion + "\n" + Application.CompanyName) != null, () => { }));
+
+            SwSettingsReportForm report = new SwSettingsReportForm();
+            UiDriver.Drive(report, f => f.ShowDialog(), Do(() => true, () =>
+            {
+                UiDriver.Find<TextBox>(report, t => t.Text == Settings.Default.ReportTitle).Text = "Lung function";
+                UiDriver.Find<CheckBox>(report, c => c.Text == "Grey scale").Checked = true;
+                ButtonOf(report, "Save").PerformClick();
+            }));
+            Assert.Equal("Lung function", Settings.Default.ReportTitle);
+            Assert.True(Settings.Default.ReportRenderGreyScale);
+            Settings.Default.Reset();
+        });
     }
 
     [Fact]
     public void TestToolTalksToTheDevice()
     {
-        Form1 tool = new Form1();
-        TextBox output = null;
-        Func<string, bool> says = text => (output = output ?? UiDriver.Find<TextBox>(tool, t => t.Multiline)).Text.Contains(text);
-        Func<string, Step> click = name => Do(() => true, () => ButtonOf(tool, name).PerformClick());
-        UiDriver.Drive(tool, f => f.ShowDialog(),
-            click("Open"), click("GetUnitId"),
-            Do(() => says("MICRO I V2.03"), () => ButtonOf(tool, "Get PCBA SN").PerformClick()),
-            Do(() => says("PCB-0042"), () => ButtonOf(tool, "Set Device SN").PerformClick()),
-            Do(() => UiDriver.Dialog(d => d is InputBox) != null, () =>
-            {
-                ((InputBox)UiDriver.Dialog(d => d is InputBox)).Value = "MI0099999";
-                ButtonOf(UiDriver.Dialog(d => d is InputBox), "OK").PerformClick();
-            }),
-            Do(() => says("Sucess"), () => ButtonOf(tool, "Comms Test").PerformClick()),
-            Do(() => says("1" + Environment.NewLine), () => ButtonOf(tool, "GetRawData").PerformClick()),
-            Do(() => says("9100, 25, 9070"), () => ButtonOf(tool, "RemoteBlow").PerformClick()),
-            Do(() => says("RemoteBlow performed") && says("FEV1= 3.38"), () => ButtonOf(tool, "Clear Results").PerformClick()),
-            Do(() => device.device.TestCount == 0 && output.Text.Split(new[] { "Sucess" }, StringSplitOptions.None).Length == 3,
-                () => ButtonOf(tool, "Bootloader").PerformClick()),
-            Do(() => device.device.BootloaderMode, () => ButtonOf(tool, "Close").PerformClick()));
-        Assert.Equal("MI0099999", device.device.DeviceSerial);
+        UiDriver.OnUi(() =>
+        {
+            Form1 tool = new Form1();
+            TextBox output = null;
+            Func<string, bool> says = text => (output = output ?? UiDriver.Find<TextBox>(tool, t => t.Multiline)).Text.Contains(text);
+            Func<string, Step> click = name => Do(() => true, () => ButtonOf(tool, name).PerformClick());
+            UiDriver.Drive(tool, f => f.ShowDialog(),
+                click("Open"), click("GetUnitId"),
+                Do(() => says("MICRO I V2.03"), () => ButtonOf(tool, "Get PCBA SN").PerformClick()),
+                Do(() => says("PCB-0042"), () => ButtonOf(tool, "Set Device SN").PerformClick()),
+                Do(() => UiDriver.Dialog(d => d is InputBox) != null, () =>
+                {
+                    ((InputBox)UiDriver.Dialog(d => d is InputBox)).Value = "MI0099999";
+                    ButtonOf(UiDriver.Dialog(d => d is InputBox), "OK").PerformClick();
+                }),
+                Do(() => says("Sucess"), () => ButtonOf(tool, "Comms Test").PerformClick()),
+                Do(() => says("1" + Environment.NewLine), () => ButtonOf(tool, "GetRawData").PerformClick()),
+                Do(() => says("9100, 25, 9070"), () => ButtonOf(tool, "RemoteBlow").PerformClick()),
+                Do(() => says("RemoteBlow performed") && says("FEV1= 3.38"), () => ButtonOf(tool, "Clear Results").PerformClick()),
+                Do(() => device.device.TestCount == 0 && output.Text.Split(new[] { "Sucess" }, StringSplitOptions.None).Length == 3,
+                    () => ButtonOf(tool, "Bootloader").PerformClick()),
+                Do(() => device.device.BootloaderMode, () => ButtonOf(tool, "Close").PerformClick()));
+            Assert.Equal("MI0099999", device.device.DeviceSerial);
+        });
     }
 }

@@ -69,8 +69,8 @@ namespace ZalraLia
 						if (iSettingEmpty == 0)
 						{
 							// Sends command to device to return a Settings Packet
-							m_dev.SendPacketGetSettings();
 							m_status = Status.WaitingForReply;
+							m_dev.SendPacketGetSettings();
 						}
 						else if (iSettingEmpty == iSettingFinish)
 						{

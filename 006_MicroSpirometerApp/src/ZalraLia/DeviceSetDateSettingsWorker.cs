@@ -46,13 +46,13 @@ namespace ZalraLia
                         switch (stage)
                         {
                             case 0:
-                                m_dev.SendPacketSetTime(DateTime);
                                 m_status = Status.WaitingForReply;
+                                m_dev.SendPacketSetTime(DateTime);
                                 break;
 
                             case 1:
-                                m_dev.SendPAcketSetDaylightSavingsToggle(UseDaylightSavings);
                                 m_status = Status.WaitingForReply;
+                                m_dev.SendPAcketSetDaylightSavingsToggle(UseDaylightSavings);
                                 break;
 
                             // Reached only after both replies have come in.

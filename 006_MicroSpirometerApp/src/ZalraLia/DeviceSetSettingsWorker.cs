@@ -4,6 +4,8 @@ using FenvoRo.Common;
 
 namespace ZalraLia
 {
+    // A worker sets WaitingForReply before it sends a request: the reply's handler, on the
+    // port's thread, may set Ready before the send call returns.
     enum Status
     {
         WaitingForReply,
@@ -54,8 +56,8 @@ namespace ZalraLia
                         // again, and the next pass with progress 1 finishes.
                         if (progress == 0)
                         {
-                            m_dev.SendPacketSetSettings(Settings);
                             m_status = Status.WaitingForReply;
+                            m_dev.SendPacketSetSettings(Settings);
                         }
                         else if (progress == TOTAL_PROGRESS)
                         {

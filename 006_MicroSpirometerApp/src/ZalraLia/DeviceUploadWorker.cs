@@ -36,18 +36,18 @@ namespace ZalraLia
                     {
                         if (dataCount == 0) //acquisition
                         {
-                            m_dev.SendPacketAllDataRequired();
                             m_status = Status.WaitingForReply;
+                            m_dev.SendPacketAllDataRequired();
                         }
                         else if (dataCount == 1) //predicted results
                         {
-                            m_dev.SendPacketGetResultsPredicted();
                             m_status = Status.WaitingForReply;
+                            m_dev.SendPacketGetResultsPredicted();
                         }
                         else if (dataCount == 2) //results settings
                         {
-                            m_dev.SendPacketGetResultsSettings();
                             m_status = Status.WaitingForReply;
+                            m_dev.SendPacketGetResultsSettings();
                         }
                         else if (dataCount == itemsToUpload) //sent all data
                         {

@@ -60,9 +60,9 @@ namespace ZalraLia
                             // find out what firmware the microlink 2 is currently using
                             checkExpectedDeviceId = false;
 
-                            m_dev.SendPacketUnitInfo();
-
                             m_status = Status.WaitingForReply;
+
+                            m_dev.SendPacketUnitInfo();
                         }
                         else if (state == resetStateIndex)
                         {
@@ -114,9 +114,9 @@ namespace ZalraLia
                             br.BaseStream.Seek(0, SeekOrigin.Begin);
 
                             // send upgrade start message
-                            m_dev.SendPacketStartUpgrade(new DateTime(2010, 2, 3, 4, 5, 6), fileLength, cs);
-
                             m_status = Status.WaitingForReply;
+
+                            m_dev.SendPacketStartUpgrade(new DateTime(2010, 2, 3, 4, 5, 6), fileLength, cs);
                         }
                         else if (state > startUpgradeStateIndex && state < stateMachineEndIndex)
                         {
@@ -136,8 +136,8 @@ namespace ZalraLia
                                 Byte[] data = new Byte[1001];
                                 dataLength = br.Read(data, 0, dataLength);
 
-                                m_dev.SendPacketUpgradeData(packetInd, data, dataLength);
                                 m_status = Status.WaitingForReply;
+                                m_dev.SendPacketUpgradeData(packetInd, data, dataLength);
                             }
                             else
                             {

@@ -106,8 +106,8 @@ namespace ZalraLia
                 {
                     if (Step == 0)
                     {
-                        m_dev.SendPacketUnitInfo();
                         m_status = Status.WaitingForReply;
+                        m_dev.SendPacketUnitInfo();
                     }
                     else if (Step == 1)
                     {
@@ -116,8 +116,8 @@ namespace ZalraLia
                         // the finish step.
                         if (this.DeviceFirmwareInfo.Contains("MICRO I "))
                         {
-                            m_dev.SendPacketGetSerial(MicroSpirometerDevice.SerialNumberType.Device);
                             m_status = Status.WaitingForReply;
+                            m_dev.SendPacketGetSerial(MicroSpirometerDevice.SerialNumberType.Device);
 
                         }
                         
@@ -202,13 +202,13 @@ namespace ZalraLia
                     {
                         if (Step == 0)
                         {
-                            m_dev.SendPacketGetUnitRTC();
                             m_status = Status.WaitingForReply;
+                            m_dev.SendPacketGetUnitRTC();
                         }
                         else if (Step == 1)
                         {
-                            m_dev.SendPacketGetDaylightSavingsToggle();
                             m_status = Status.WaitingForReply;
+                            m_dev.SendPacketGetDaylightSavingsToggle();
                         }
                         else if (Step == MaxStep)
                         {
