@@ -27,28 +27,8 @@ public abstract partial class Packet
 				}
 				break;
 
-			case CommsProgressState.cmsRxError:
-				RetryRX(evt);
-				break;
-
-			case CommsProgressState.cmsDisconnected:
-				Quit(CommsProgressState.cmsRxError);
-				break;
-
-			case CommsProgressState.cmsRxTimeout:
-			case CommsProgressState.cmsRxAbort:
-			case CommsProgressState.cmsNotAvailable:
-				Quit(evt);
-				break;
-
-			case CommsProgressState.cmsTxDone:
-			case CommsProgressState.cmsTxTimeout:
-			case CommsProgressState.cmsTxError:
-			case CommsProgressState.cmsTxAbort:
-				throw new InvalidOperationException();
-
 			default:
-				Quit(evt);
+				OnReadNotDone(evt);
 				break;
 		}
 	}
@@ -77,6 +57,19 @@ public abstract partial class Packet
 				base.Send(m_buf, 1);
 				break;
 
+			default:
+				OnReadNotDone(evt);
+				break;
+		}
+	}
+
+	/*!
+		\fn Packet::OnReadNotDone(CommsProgressState event)
+		The events other than a completed read, while a frame is read: as OnSig2 takes them.
+	*/
+	protected virtual void OnReadNotDone(CommsProgressState evt) {
+		switch(evt)
+		{
 			case CommsProgressState.cmsRxError:
 				RetryRX(evt);
 				break;

@@ -26,17 +26,6 @@ public class ErrorReportingTests
         try { action(); } finally { timer.Dispose(); }
     }
 
-    internal static Control Find(Control parent, string text)
-    {
-        foreach (Control c in parent.Controls)
-        {
-            if (c.Text == text) return c;
-            Control inner = Find(c, text);
-            if (inner != null) return inner;
-        }
-        return null;
-    }
-
     [Fact]
     public void UnhandledErrorIsShownAndItsReportIsPosted()
     {
@@ -48,8 +37,8 @@ public class ErrorReportingTests
             UiDriver.OnUi(() => WithDialogs(() => ExceptionReporter.ReportAndLogException(new InvalidOperationException("Device went away")),
                 dialog =>
                 {
-                    shown = dialog.GetType().Name + ":" + Find(dialog, "Device went away").Text;
-                    ((Button)Find(dialog, "Send Report")).PerformClick();
+                    shown = dialog.GetType().Name + ":" + UiDriver.Find<Control>(dialog, c => c.Text == "Device went away").Text;
+                    UiDriver.Find<Button>(dialog, b => b.Text == "Send Report").PerformClick();
                 }));
             Assert.Equal("ExceptionForm:Device went away", shown);
             Assert.Single(server.Posts);
