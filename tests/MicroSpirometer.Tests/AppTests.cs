@@ -4,6 +4,7 @@ using System.Runtime.ExceptionServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -16,6 +17,9 @@ using MicroSpirometer.Settings;
 using MicroSpirometerApp;
 using MicroSpirometerApp.Controls;
 using MicroSpirometerApp.Printing;
+using MicroSpirometerApp.Properties;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 using Xunit;
 using ZalraLia;
 
@@ -265,9 +269,29 @@ public class ReportTests : IClassFixture<ReportTests.Upload>
     {
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
         new PdfPrintDocumentCreator().Create(file, upload.Document(), false);
-        string pdf = Encoding.ASCII.GetString(File.ReadAllBytes(file));
-        Assert.StartsWith("%PDF-", pdf);
-        Assert.Contains("/Type/Pages/Count 1", pdf);
+        PdfPage page = PdfReader.Open(file, PdfDocumentOpenMode.Import).Pages.Cast<PdfPage>().Single();
+        // The page's bitmap is drawn over the whole page, whatever resolution its file carries.
+        string content = Encoding.ASCII.GetString(page.Contents.Elements.GetDictionary(0).Stream.UnfilteredValue);
+        Assert.Contains(string.Format(CultureInfo.InvariantCulture, "q {0} 0 0 {1} 0 0 cm /I0 Do", page.Width.Point, page.Height.Point), content);
+    }
+
+    // Parameters that the device's test record does not hold (FEV6) get no summary row, whether
+    // the device shows them or the summary is not the device's.
+    [Fact]
+    public void ReportLeavesOutParametersTheDeviceDoesNotRecord()
+    {
+        upload.Worker.Settings.DisplayParamFlags[(int)SpirometryParameter.FEV6] = true;
+        try
+        {
+            ReportIsPreviewed();
+            Settings.Default.ReportSumResultsLikeDevice = false;
+            ReportIsPreviewed();
+        }
+        finally
+        {
+            upload.Worker.Settings.DisplayParamFlags[(int)SpirometryParameter.FEV6] = false;
+            Settings.Default.ReportSumResultsLikeDevice = true;
+        }
     }
 }
 

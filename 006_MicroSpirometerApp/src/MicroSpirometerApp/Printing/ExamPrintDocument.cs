@@ -494,8 +494,10 @@ namespace MicroSpirometerApp.Printing
                 foreach (var displayParameter in displayParameters)
                 {
                     // In device mode a parameter is listed only when its display flag is set. The
-                    // flag array is indexed by the enum's integer value.
-                    if (!Settings.Default.ReportSumResultsLikeDevice || settings.DisplayParamFlags[(int)displayParameter])
+                    // flag array is indexed by the enum's integer value. A parameter the best test
+                    // does not hold gets no row.
+                    if ((!Settings.Default.ReportSumResultsLikeDevice || settings.DisplayParamFlags[(int)displayParameter])
+                        && exam.BestTests[0].Measurements.ContainsKey(displayParameter.ToString()))
                     {
                         var row = BuildSpiroIndiceRow(displayParameter, table, ref summaryColSegInfo);
                         table.Rows.Add(row);

@@ -93,7 +93,7 @@ namespace MicroSpirometerApp.Printing
 
                 PdfSharp.Drawing.XGraphics g = PdfSharp.Drawing.XGraphics.FromPdfPage(page);
                 PdfSharp.Drawing.XImage img = PdfSharp.Drawing.XImage.FromFile(temp);
-                g.DrawImage(img, new PdfSharp.Drawing.XPoint(0, 0));
+                g.DrawImage(img, 0, 0, page.Width.Point, page.Height.Point);
                 img.Dispose();
                 img = null;
 
