@@ -69,8 +69,8 @@ namespace MicroSpirometerApp.Printing
             int pixelHeight = (int)(phScaleY * (int)heigth / 100);
 
             Bitmap currentPageBitMap = new Bitmap(pixelWidth, pixelHeight, PixelFormat.Format32bppRgb);
-            // Recording the DPI with the image lets the PDF map the pixels back to the page's
-            // physical size in inches.
+            // Recording the DPI with the image lets the page's graphics map inches to pixels. The
+            // saved file may not carry it, so the image is drawn at the page's size below.
             currentPageBitMap.SetResolution(phScaleX, phScaleY);
             Graphics currentPageGraphics = Graphics.FromImage(currentPageBitMap);
 
