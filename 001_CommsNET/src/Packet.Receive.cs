@@ -27,8 +27,9 @@ public abstract partial class Packet
 				}
 				break;
 
+			// A read that did not complete is taken as OnSig2 takes it.
 			default:
-				OnReadNotDone(evt);
+				OnSig2(evt);
 				break;
 		}
 	}
@@ -57,41 +58,9 @@ public abstract partial class Packet
 				base.Send(m_buf, 1);
 				break;
 
+			// A read that did not complete is taken as OnSig2 takes it.
 			default:
-				OnReadNotDone(evt);
-				break;
-		}
-	}
-
-	/*!
-		\fn Packet::OnReadNotDone(CommsProgressState event)
-		The events other than a completed read, while a frame is read: as OnSig2 takes them.
-	*/
-	protected virtual void OnReadNotDone(CommsProgressState evt) {
-		switch(evt)
-		{
-			case CommsProgressState.cmsRxError:
-				RetryRX(evt);
-				break;
-
-			case CommsProgressState.cmsDisconnected:
-				Quit(CommsProgressState.cmsRxError);
-				break;
-
-			case CommsProgressState.cmsRxTimeout:
-			case CommsProgressState.cmsRxAbort:
-			case CommsProgressState.cmsNotAvailable:
-				Quit(evt);
-				break;
-
-			case CommsProgressState.cmsTxDone:
-			case CommsProgressState.cmsTxTimeout:
-			case CommsProgressState.cmsTxError:
-			case CommsProgressState.cmsTxAbort:
-				throw new InvalidOperationException();
-
-			default:
-				Quit(evt);
+				OnSig2(evt);
 				break;
 		}
 	}
