@@ -226,10 +226,9 @@ public class MMDevice: Packet
 		\fn CommsNET.MMDevice::SetRxTimeout(int val)
 	*/
 	public void SetRxTimeout(int val) {
-		// The cast assumes a USB port, and a serial or modem port throws InvalidCastException
-		// here.
+		// USB, serial and modem ports all read with this timeout.
 		if (m_pPort != null) {
-			((CommsNETPort.MMUSB.Comms) m_pPort).ReadTimeoutProp = val;
+			((CommsNETPort.LinePort) m_pPort).ReadTimeoutProp = val;
 		}
 	}
 

@@ -322,7 +322,7 @@ public abstract partial class Packet : Protocol
 		\fn CommsNET::Packet::SendPacket(byte[] buffer, int length, PacketType pt)
 	*/
 	public virtual void SendPacket(byte [] buffer, int length, PacketType pt) {
-	   if (pt >= PacketType.MAX_PKT_TYPE || length > MAX_PKT_SIZE) {
+	   if (pt >= PacketType.MAX_PKT_TYPE || length > MAX_PKT_SIZE - FRAME_SIZE) {
 		  throw new ArgumentOutOfRangeException();
 	   }
 
@@ -347,8 +347,7 @@ public abstract partial class Packet : Protocol
 		  }
 
 		  // The checksum is the XOR of the type byte and the data, starting at offset 4, and sits
-		  // right after the data. A length near MAX_PKT_SIZE would place the frame past the end of
-		  // m_buf.
+		  // right after the data.
 		  m_buf[length + SIGNAL2_LEN + LENGTH_LEN + 1] = Checksum(m_buf, (uint)dataLen, CHKSUM_OFFSET);
 		  // Retries restart at zero for each new packet, and the whole frame stays in m_buf so
 		  // RetryTX can resend it unchanged.

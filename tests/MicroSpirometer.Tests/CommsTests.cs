@@ -205,6 +205,7 @@ public class CommsTests
             var events = new BlockingCollection<CommsState>();
             MMDevice dev = new MMDevice();
             dev.CreateModemPort();
+            dev.SetRxTimeout(2500);
             dev.AddHandler((s, e) => events.Add((CommsState)e.ProgressPercentage));
             Assert.Equal(1, dev.ModemGetNumDevicesProp);
             dev.Open(dev.ModemGetDescription(0), false, null);
