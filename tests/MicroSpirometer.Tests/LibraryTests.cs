@@ -84,6 +84,7 @@ public class LibraryTests
     {
         public readonly PrintTable Table;
         public readonly List<PrintItem> Items;
+        public bool LowStart, Overrun;
 
         public TableDocument(int rows)
         {
@@ -98,9 +99,19 @@ public class LibraryTests
         protected override void BuildPrintItemsList(PrintPageEventArgs e, PrintPageEventArgs dummy)
         {
             base.BuildPrintItemsList(e, dummy);
+            int head = (int)Table.FontTitle.GetHeight(e.Graphics) + (int)(Table.FontHeader.GetHeight(e.Graphics) + 30);
+            int row = (int)Table.FontRow.GetHeight(e.Graphics) + 12;
+            if (LowStart)
+            {
+                // Room for three rows on the first page; the rest fills the next page and two rows more.
+                int space = SpaceOnPage(e, cursorLocationY) - VerticalPixelGap - head - 3 * row - 1;
+                AddPrintItem(printList, (args, y, offset, count) => new Size(0, space), e, dummy);
+                for (int i = (SpaceOnPage(e, e.MarginBounds.Top) - head) / row + 2; i > 0; i--) Table.Rows.Add(new PrintTable.Row("Blow", "3.2"));
+            }
             AddTablePrintItem(printList, (args, y, offset, count) =>
             {
                 Table.Draw(args, new Point(args.MarginBounds.Left, y), offset, count);
+                Overrun |= y + Table.CalculateSize(count == 0 ? Table.Rows.Count - offset : count, args.Graphics).Height > args.MarginBounds.Bottom - footerHeight;
                 return Table.CalculateSize(args.Graphics);
             }, Table, e, dummy);
         }
@@ -112,11 +123,15 @@ public class LibraryTests
         TableDocument doc = new TableDocument(150);
         PreviewPrintController preview = new PreviewPrintController();
         doc.PrintController = preview;
+        // Previewed, then printed: the second run lays the items out afresh.
+        doc.Print();
         doc.Print();
         int pages = preview.GetPreviewPageInfo().Length;
         List<PrintItem> parts = doc.Items.Where(i => !i.DrawRoutine.Method.Name.StartsWith("Print")).ToList();
         Assert.True(pages > 1);
         Assert.Equal(pages, (int)parts.Last().Page + 1);
+        // Every page after the first starts with the patient header.
+        Assert.Equal(Enumerable.Range(1, pages - 1), doc.Items.Where(i => i.DrawRoutine.Method.Name == "PrintPatientHeader").Select(i => (int)i.Page));
         int next = 0;
         foreach (PrintItem part in parts)
         {
@@ -125,5 +140,13 @@ public class LibraryTests
         }
         Assert.Equal(0, parts.Last().RowCount);
         Assert.True(next < 150);
+        Assert.False(doc.Overrun);
+
+        // A table that starts too low to be split there moves on whole, and no part runs over
+        // the footer.
+        doc = new TableDocument(0) { LowStart = true };
+        doc.PrintController = new PreviewPrintController();
+        doc.Print();
+        Assert.False(doc.Overrun);
     }
 }

@@ -126,10 +126,11 @@ namespace FenvoRo.WindowsForms.Printing
 
         protected override void OnBeginPrint(PrintEventArgs e)
         {
-            // Pages are counted again on each print run, so previewing and then printing the same
-            // document starts again from the first page.
+            // Pages are counted and items queued again on each print run, so previewing and then
+            // printing the same document starts again from the first page.
             currPage = 0;
             totalPages = 0;
+            printList.Clear();
             base.OnBeginPrint(e);
         }
 
@@ -346,9 +347,9 @@ namespace FenvoRo.WindowsForms.Printing
 
             if (renderGreyScale)
             {
-                // Builds a new bitmap on every page and never disposes it.
-                Bitmap grayLogo = MakeGrayscale(logo);
-                e.Graphics.DrawImage(grayLogo, new Rectangle(e.MarginBounds.Left, e.MarginBounds.Bottom - sz + 2, scaledWidth, sz));
+                // Builds a new bitmap on every page.
+                using (Bitmap grayLogo = MakeGrayscale(logo))
+                    e.Graphics.DrawImage(grayLogo, new Rectangle(e.MarginBounds.Left, e.MarginBounds.Bottom - sz + 2, scaledWidth, sz));
             }
             else
             {
@@ -402,10 +403,12 @@ namespace FenvoRo.WindowsForms.Printing
             int h = (int)fontFooter.GetHeight(e.Graphics);
 
             Rectangle rFooter = new Rectangle(e.MarginBounds.Left, e.MarginBounds.Bottom - h, e.MarginBounds.Width, h);
-            StringFormat fmt = new StringFormat();
-            fmt.Alignment = StringAlignment.Center;
-            fmt.LineAlignment = StringAlignment.Near;
-            e.Graphics.DrawString(footer, fontFooter, Brushes.Black, rFooter, fmt);
+            using (StringFormat fmt = new StringFormat())
+            {
+                fmt.Alignment = StringAlignment.Center;
+                fmt.LineAlignment = StringAlignment.Near;
+                e.Graphics.DrawString(footer, fontFooter, Brushes.Black, rFooter, fmt);
+            }
         }
 
         /// <summary>
@@ -502,18 +505,20 @@ namespace FenvoRo.WindowsForms.Printing
                 // (500-15-42)/22 = 20.
                 int rowsThatFit = (roomOnPage - (int)table.FontTitle.GetHeight(e.Graphics) - (int)(table.FontHeader.GetHeight(e.Graphics) + 15 + 15)) / (int)(table.FontRow.GetHeight(e.Graphics) + 6 + 6);
 
-                // Five rows or fewer are not split onto this page. The whole chunk moves on, but
-                // tableHeight is still reduced by rowsThatFit.
+                // Five rows or fewer are not split onto this page. The whole chunk moves on, and
+                // tableHeight keeps those rows.
                 if (rowsThatFit > 5)
                 {
                     printItemList.Add(new PrintItem(totalPages, cursorLocationY, printDelegate, startRow, rowsThatFit));
                     startRow += rowsThatFit;
+                    tableHeight -= (rowsThatFit * ((int)table.FontRow.GetHeight(e.Graphics) + 6 + 6));
                 }
 
+                // A new page starts at the top margin with the patient header, as in AddPrintItem.
                 totalPages++;
                 cursorLocationY = e.MarginBounds.Top;
-
-                tableHeight -= (rowsThatFit * ((int)table.FontRow.GetHeight(e.Graphics) + 6 + 6));
+                printItemList.Add(new PrintItem(totalPages, cursorLocationY, new PrintItemDelegate(PrintPatientHeader), 0, 0));
+                cursorLocationY += PrintPatientHeader(dummy, 0, 0, 0).Height;
             }
 
             // Add the last part to the page 

@@ -644,9 +644,8 @@ namespace FenvoRo.WindowsForms.Printing
                                 format.LineAlignment = StringAlignment.Center;
                                 if (cell.UseColAlignment)
                                 {
-                                    // Cells following the column use the column's header
-                                    // alignment; AlignRow is never read here.
-                                    format.Alignment = rCol.AlignHeader;
+                                    // Cells following the column use the column's row alignment.
+                                    format.Alignment = rCol.AlignRow;
                                 }
                                 else
                                 {
@@ -680,6 +679,8 @@ namespace FenvoRo.WindowsForms.Printing
                                     brushRow = row.Highlighted ? brushRowHighlightTxt : cell.ColourText != Color.Transparent ? new SolidBrush(cell.ColourText) : rCol.ColourTextOveride != Color.Transparent ? new SolidBrush(rCol.ColourTextOveride) : brushRowTxt;
                                 }
                                 e.Graphics.DrawString(row.Cells[cellIndex].Text, fontRow, brushRow, rectText, format);
+                                if (row.Bold)
+                                    fontRow.Dispose();
                             } // check not out of row/column range
                             // Advances even when a row has fewer cells than columns, leaving a gap
                             // where the missing cell would be.
