@@ -107,11 +107,15 @@ public class AppTests : IDisposable
         Assert.Equal(PredictedSetType.Eccs, settings.PredictedSet);
         settings.FlowUnits = FenvoRo.Spirometry.Settings.FlowUnit.Lpm;
         settings.DisplayParamFlags[ParamFlags.CalcFef25] = true;
+        // A scheme that the options form does not offer is kept as the device holds it.
+        settings.InterpretationScheme = InterpretationSource.GANA;
+        UiDriver.OnUi(() => settings = new OptionsForm("V2.03") { Settings = settings }.Settings);
         Run(new DeviceSetSettingsWorker { Settings = settings });
 
         MicroISettings held = new MicroISettingsReader(new MemoryStream(device.Settings)).Read();
         Assert.Equal(FenvoRo.Spirometry.Settings.FlowUnit.Lpm, held.FlowUnits);
         Assert.Equal(settings.DisplayParamFlags.Value, held.DisplayParamFlags.Value);
+        Assert.Equal(InterpretationSource.GANA, held.InterpretationScheme);
     }
 
     [Fact]
@@ -172,7 +176,8 @@ public class AppTests : IDisposable
         reader.RunWorkerCompleted += (s, e) => { done = e; finished.Set(); };
         reader.ReadFile(path);
         Assert.True(finished.Wait(10000));
-        Assert.True(done.Error != null || ((FirmwareUpgradeFile)done.Result).IsData(0, 16));
+        // The last data byte of the first S1 record (15) is read.
+        Assert.True(done.Error != null || ((FirmwareUpgradeFile)done.Result).IsData(15, 1));
         return done.Error;
     }
 
@@ -216,6 +221,13 @@ public class ReportTests : IClassFixture<ReportTests.Upload>
         readonly AppTests device = new AppTests();
         internal readonly DeviceUploadWorker Worker = AppTests.Run(new DeviceUploadWorker());
 
+        // The tests' UI thread takes its Windows Forms context first: the report's graph windows,
+        // made on the test's thread, would take it otherwise.
+        public Upload()
+        {
+            UiDriver.OnUi(() => { });
+        }
+
         public ExamPrintDocument Document()
         {
             return new ExamPrintDocument(Worker.Exam, Worker.PredictedList, Worker.Settings,
@@ -251,6 +263,8 @@ public class ReportTests : IClassFixture<ReportTests.Upload>
         Assert.Equal("3.85 L", table.Items[4].SubItems[1].Text.Replace(',', '.'));
         Assert.Equal(2, panel.Controls.OfType<TableLayoutPanel>().Single().Controls.Count);
         Assert.NotNull(UiDriver.Find<Label>(panel, l => l.Text == "Interpretation: Normal spirometry (ATS/ERS 2005)"));
+        // The flow-volume trace ends at the test's FVC.
+        Assert.Equal(4.41f, UiDriver.Find<GraphControl>(panel, c => true).Waveforms[0].Points.Last().X, 3);
     }
 
     [Fact]
@@ -268,7 +282,9 @@ public class ReportTests : IClassFixture<ReportTests.Upload>
     public void ReportIsWrittenAsPdf()
     {
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+        string[] temporary = Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp");
         new PdfPrintDocumentCreator().Create(file, upload.Document(), false);
+        Assert.Equal(temporary, Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp"));
         PdfPage page = PdfReader.Open(file, PdfDocumentOpenMode.Import).Pages.Cast<PdfPage>().Single();
         // The page's bitmap is drawn over the whole page, whatever resolution its file carries.
         string content = Encoding.ASCII.GetString(page.Contents.Elements.GetDictionary(0).Stream.UnfilteredValue);

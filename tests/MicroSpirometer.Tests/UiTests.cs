@@ -102,6 +102,37 @@ public class UiTests : IDisposable
         });
     }
 
+    // The device holds its best test alone: its report is still previewed.
+    [Fact]
+    public void ReportOfOnlyTheBestTestIsPreviewed()
+    {
+        string[] lines = System.IO.File.ReadAllLines(AppTests.Session);
+        string session = System.IO.Path.GetTempFileName();
+        Func<string, bool> plainTest = l => l.StartsWith("test ") && l.Split(' ')[6] == "0";
+        System.IO.File.WriteAllLines(session, lines.Where((l, i) => !plainTest(l) && !(l.StartsWith("curve") && plainTest(lines[i - 1]))));
+        device.Dispose();
+        MicroIDevice bestOnly = new MicroIDevice(Environment.GetEnvironmentVariable("MICROI_DEVICE"), session);
+        bestOnly.Start();
+        try
+        {
+            UiDriver.OnUi(() =>
+            {
+                MainForm form = new MainForm();
+                UiDriver.Drive(form, f => Application.Run(f), new[]
+                {
+                    Do(() => form.Visible && Shown(form, "MI0012345") != null && Shown(form, "0") != null, () =>
+                        typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(
+                            UiDriver.Find<LinkLabel>(form, l => l.Text == "Print"), new object[] { new LinkLabelLinkClickedEventArgs(null) })),
+                    Do(() => UiDriver.Dialog(d => d is PrintPreviewDialog) != null, () => UiDriver.Dialog(d => d is PrintPreviewDialog).Close()),
+                }.Concat(Quit(form)).ToArray());
+            });
+        }
+        finally
+        {
+            bestOnly.Stop();
+        }
+    }
+
     [Fact]
     public void LanguageChoiceRelocalisesAndIsSaved()
     {

@@ -163,10 +163,12 @@ namespace MicroSpirometer
                     settings.HeightUnits = (HeightUnit)heightUnitsCombo.SelectedIndex;
                     settings.WeightUnits = (WeightUnit)weightUnitsCombo.SelectedIndex;
                     settings.FlowUnits = (FlowUnit)pefUnitsCombo.SelectedIndex;
-                    // Both combos must have a selection here. SelectedItem is null otherwise, and
-                    // reading Type throws.
-                    settings.InterpretationScheme = ((InterpretationSchemeItem) interpCombo.SelectedItem).Type;
-                    settings.PredictedSet = ((PredictedSetItem) predictedCombo.SelectedItem).Type;
+                    // A combo with no selection (the stored value is not offered) keeps the stored
+                    // value.
+                    if (interpCombo.SelectedItem != null)
+                        settings.InterpretationScheme = ((InterpretationSchemeItem) interpCombo.SelectedItem).Type;
+                    if (predictedCombo.SelectedItem != null)
+                        settings.PredictedSet = ((PredictedSetItem) predictedCombo.SelectedItem).Type;
 
                     // All flag bits are cleared first, so bits that no checkbox covers end up off.
                     settings.DisplayParamFlags.Value = 0;

@@ -104,8 +104,11 @@ namespace MicroSpirometerApp
 
         private void OpenButton_Click(object sender, EventArgs e)
         {
-            // Each click builds a new instance and subscribes every handler again. The port is
-            // opened only if this fresh instance reports it is not already open.
+            // Each click closes the device opened before, builds a new instance and subscribes
+            // every handler again. The port is opened only if this fresh instance reports it is
+            // not already open.
+            if (m_dev != null)
+                m_dev.Close();
             m_dev = new MicroSpirometerDevice();
             m_dev.PacketUnitInfoRecieved += new EventHandler(m_dev_PacketUnitInfoRecieved);
             m_dev.PacketRTCAckRecieved += new EventHandler(m_dev_PacketRTCAckRecieved);
@@ -374,10 +377,13 @@ namespace MicroSpirometerApp
 
         /// <summary>
         /// Uses a fresh instance with no event handlers, so replies are not reported, and it
-        /// replaces m_dev. There is a 500 ms wait after opening and another before closing.
+        /// replaces m_dev, which is closed first. There is a 500 ms wait after opening and
+        /// another before closing.
         /// </summary>
         private void button6_Click(object sender, EventArgs e)
         {
+            if (m_dev != null)
+                m_dev.Close();
             m_dev = new MicroSpirometerDevice();
             m_dev.Open("usb", true, null);
             Thread.Sleep(500);

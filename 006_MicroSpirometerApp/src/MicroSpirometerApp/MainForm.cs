@@ -118,7 +118,10 @@ namespace MicroSpirometerApp
 		/// </summary>
 		private void startupWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// Built here, on the UI thread: a drop-down made on another thread does not open.
+			// Built here, on the UI thread that owns the form: controls made on the startup
+			// worker's thread race it, and a drop-down made there does not open.
+			this.CreateAndAddMainPanel();
+			this.CreateAndAddResultsPanel();
 			this.CreateAndAddLanguageButton(this.language);
 			this.Hide();			
 			mainToolStrip.Show();
@@ -150,6 +153,8 @@ namespace MicroSpirometerApp
 		DeviceCheckWorker deviceCheckWorker;
 		private void deviceCheckWorker_AllWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			// The check that finished, which a newer check may have replaced in the field.
+			DeviceCheckWorker deviceCheckWorker = (DeviceCheckWorker)sender;
 			if(e.Error != null)
 			{
 				// This message text is compared as a key. Any other error message is shown to the
@@ -207,11 +212,9 @@ namespace MicroSpirometerApp
 
 		private void startupWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			// This worker thread gets the chosen UI culture explicitly, so resources read while
-			// the panels are built come out in the selected language.
+			// This worker thread gets the chosen UI culture explicitly, so resources read here
+			// come out in the selected language.
 			System.Threading.Thread.CurrentThread.CurrentUICulture = this.culture;
-			this.CreateAndAddMainPanel();
-			this.CreateAndAddResultsPanel();
 			// Keeps the startup panel visible for at least two seconds.
 			System.Threading.Thread.Sleep(2000);
 		}
@@ -512,9 +515,9 @@ namespace MicroSpirometerApp
 			string filename="";
 
 			PatientUserInput pui=mainPanel.GetPatientInputData();
-			// The name is Id_LastName_FirstName_ followed by the 14-digit time of the first test,
-			// then .pdf.
-			filename = pui.Id + "_" + pui.LastName + "_" + pui.FirstName + "_" + uploadWorker.Exam.Tests[0].DateTime.ToString("yyyyMMddHHmmss")+".pdf";
+			// The name is Id_LastName_FirstName_ followed by the 14-digit time of the first test
+			// (the first best test when the device sent only best tests), then .pdf.
+			filename = pui.Id + "_" + pui.LastName + "_" + pui.FirstName + "_" + (uploadWorker.Exam.Tests.Count > 0 ? uploadWorker.Exam.Tests[0] : uploadWorker.Exam.BestTests[0]).DateTime.ToString("yyyyMMddHHmmss")+".pdf";
 			// Characters not allowed in file or path names are removed, so "O/Brien" becomes
 			// "OBrien".
 			string invalidCharacters = new String(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars());

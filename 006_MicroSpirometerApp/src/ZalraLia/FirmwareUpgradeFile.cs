@@ -55,14 +55,14 @@ namespace ZalraLia
         //**************************************************************************
         private void ConvertShortAddress(string line, int iPtr)
         {   
-            // The byte count covers address, data and checksum; subtracting 4 leaves the data
-            // length for a 2-byte address plus 1 checksum byte plus one more byte.
+            // The byte count covers address, data and checksum; subtracting 3 leaves the data
+            // length for a 2-byte address plus 1 checksum byte.
             byte length = Convert.ToByte(line.Substring(iPtr, 2), 16);
             iPtr += 2;
             // A count below 4 is rejected before the subtraction, which would otherwise wrap the
             // byte length around to a large value.
             CheckRecordLength(length);
-            length -= 4;
+            length -= 3;
         
             UInt32 address = Convert.ToUInt32(line.Substring(iPtr, 4), 16);
             iPtr += 4;
@@ -93,8 +93,7 @@ namespace ZalraLia
             byte length = Convert.ToByte(line.Substring(iPtr, 2), 16);
             iPtr += 2;
             CheckRecordLength(length);
-            // For S2 the same minus-4 is applied although the address field is 3 bytes, so the
-            // data length includes the checksum byte as well.
+            // Subtracting 4 leaves the data length for a 3-byte address plus 1 checksum byte.
             length -= 4;
         
             UInt32 address = Convert.ToUInt32(line.Substring(iPtr, 6), 16);

@@ -157,12 +157,15 @@ namespace ZalraLia
             {
                 Console.WriteLine("Rx Timeout: "+this.m_rxTimeoutCount);
                 // Each receive timeout retries after 100 ms. On the third timeout in a row, the
-                // port is closed and CommsError is raised. A completed receive resets the count.
+                // port is closed and CommsError is raised. A completed receive or that close
+                // resets the count.
                 this.m_rxTimeoutCount++;
                 if (this.m_rxTimeoutCount == 3)
                 {
+                    this.m_rxTimeoutCount = 0;
                     this.Close();
-                    this.CommsError(this, new StringEventArgs("RX Timeout"));
+                    if (this.CommsError != null)
+                        this.CommsError(this, new StringEventArgs("RX Timeout"));
                     return;
                 }
                 System.Threading.Thread.Sleep(100);
@@ -202,9 +205,8 @@ namespace ZalraLia
                         break;
                     case MicroPacketType.PKT_FAIL:
                         {
-                            // Unlike the other events, this one is raised without checking for a
-                            // subscriber.
-                            this.PacketFailRecieved(this, EventArgs.Empty);
+                            if (this.PacketFailRecieved != null)
+                                this.PacketFailRecieved(this, EventArgs.Empty);
                         }
                         break;
                     case MicroPacketType.PKT_ACK_GET_SETTINGS:
@@ -436,7 +438,8 @@ namespace ZalraLia
                 // Any other comms state is treated as fatal: the port is closed and the state name
                 // is reported through CommsError.
                 this.Close();
-                this.CommsError(this, new StringEventArgs(state.ToString()));
+                if (this.CommsError != null)
+                    this.CommsError(this, new StringEventArgs(state.ToString()));
             }
         }
         public MicroSpirometerDevice.SRawDataElement[] rawData;

@@ -97,6 +97,7 @@ namespace ZalraLia
             // Reading Handle creates the window if needed. A flag of 0 means notices go to this
             // window through WndProc.
             IntPtr pdrdn1 = Win32.RegisterDeviceNotification(this.Handle, devBroadcastDeviceInterfaceBuffer, (int)0);
+            Marshal.FreeHGlobal(devBroadcastDeviceInterfaceBuffer);
 
             if (pdrdn1 == System.IntPtr.Zero)
             {
@@ -161,6 +162,7 @@ namespace ZalraLia
             MMLib.CreateUSBPort();
             MMLib.Open("USB", false, null);
             bool opened = MMLib.IsOpenProp;
+            MMLib.Close();
 
             return opened;
         }

@@ -222,7 +222,7 @@ namespace MicroSpirometerApp.Controls
             // uploadToScreenPanel
             // 
             this.uploadToScreenPanel.Controls.Add(this.uploadToScreen);
-            this.uploadToScreenPanel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToScreen", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.uploadToScreenPanel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToScreen", true, System.Windows.Forms.DataSourceUpdateMode.Never));
             this.uploadToScreenPanel.Location = new System.Drawing.Point(263, 3);
             this.uploadToScreenPanel.Name = "uploadToScreenPanel";
             this.uploadToScreenPanel.Size = new System.Drawing.Size(134, 18);
@@ -286,7 +286,7 @@ namespace MicroSpirometerApp.Controls
             this.uploadToPdfPanel.Controls.Add(this.pictureBox_SaveDocumentIcon);
             this.uploadToPdfPanel.Controls.Add(this.uploadPdfLabel);
             this.uploadToPdfPanel.Controls.Add(this.uploadPdfLinkLabel);
-            this.uploadToPdfPanel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToPdf", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.uploadToPdfPanel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToPdf", true, System.Windows.Forms.DataSourceUpdateMode.Never));
             this.uploadToPdfPanel.Location = new System.Drawing.Point(17, 165);
             this.uploadToPdfPanel.Name = "uploadToPdfPanel";
             this.uploadToPdfPanel.Size = new System.Drawing.Size(400, 60);
@@ -331,7 +331,7 @@ namespace MicroSpirometerApp.Controls
             this.uploadToPrintPreviewPanel.Controls.Add(this.pictureBox_PrinterIcon);
             this.uploadToPrintPreviewPanel.Controls.Add(this.uploadPrintLabel);
             this.uploadToPrintPreviewPanel.Controls.Add(this.uploadPrintLinkLabel);
-            this.uploadToPrintPreviewPanel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToPrintPreview", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.uploadToPrintPreviewPanel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToPrintPreview", true, System.Windows.Forms.DataSourceUpdateMode.Never));
             this.uploadToPrintPreviewPanel.Location = new System.Drawing.Point(17, 105);
             this.uploadToPrintPreviewPanel.Name = "uploadToPrintPreviewPanel";
             this.uploadToPrintPreviewPanel.Size = new System.Drawing.Size(400, 60);

@@ -319,7 +319,7 @@ namespace MicroSpirometerApp.Controls
             // 
             // blowsInDeviceLabel
             // 
-            this.blowsInDeviceLabel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToScreen", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.blowsInDeviceLabel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToScreen", true, System.Windows.Forms.DataSourceUpdateMode.Never));
             this.blowsInDeviceLabel.Location = new System.Drawing.Point(3, 39);
             this.blowsInDeviceLabel.Name = "blowsInDeviceLabel";
             this.blowsInDeviceLabel.Size = new System.Drawing.Size(55, 13);
@@ -329,7 +329,7 @@ namespace MicroSpirometerApp.Controls
             // 
             // blowsCountInDeviceLabel
             // 
-            this.blowsCountInDeviceLabel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToScreen", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.blowsCountInDeviceLabel.DataBindings.Add(new System.Windows.Forms.Binding("Visible", global::MicroSpirometerApp.Properties.Settings.Default, "AllowUploadToScreen", true, System.Windows.Forms.DataSourceUpdateMode.Never));
             this.blowsCountInDeviceLabel.Location = new System.Drawing.Point(130, 39);
             this.blowsCountInDeviceLabel.Name = "blowsCountInDeviceLabel";
             this.blowsCountInDeviceLabel.Size = new System.Drawing.Size(67, 13);

@@ -55,8 +55,8 @@ namespace MicroSpirometerApp.Printing
 					GraphControl.Waveform waveform = new GraphControl.Waveform(
 						"", 1.0f, 1.0f, color, 1, 51, false, dashStyle);
 
-					// Graph data is 50 bytes: volume is spread over 49 steps up to GraphFVC, and
-					// each byte 0-255 scales up to GraphPEF. E.g. GraphFVC 4.9 gives 0.1 L per
+					// Graph data is 50 bytes: byte i is the flow at i of 49 steps up to GraphFVC,
+					// and each byte 0-255 scales up to GraphPEF. E.g. GraphFVC 4.9 gives 0.1 L per
 					// point.
 					float x_scale = ((SpirometryTest)test).GraphFVC / 49f;
 					float y_scale = ((SpirometryTest)test).GraphPEF / 255f;
@@ -68,7 +68,7 @@ namespace MicroSpirometerApp.Printing
 					for (int i = 0; i < 50; i++)
 					{
 						PointF point = new PointF();
-						point.X = (i + 1) * x_scale;
+						point.X = i * x_scale;
 						point.Y = bData[i] * y_scale;
 						waveform.Points.Add(point);
 					}

@@ -252,6 +252,8 @@ namespace MicroSpirometerApp.Printing
 
 			// 5th: restore the graphic's transform
 			graphics.Restore(transform);
+			mat.Dispose();
+			translation.Dispose();
 		}
 		
 		public virtual int FPtoLP(double FP)

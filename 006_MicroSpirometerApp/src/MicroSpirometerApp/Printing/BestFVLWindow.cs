@@ -63,12 +63,12 @@ namespace MicroSpirometerApp.Printing
                     byte[] data = ((SpirometryTest)exam.BestTests[i]).GraphData;
 
                     waveform.Points.Add(new PointF(0.0f, 0.0f));
-                    // GraphData must hold at least 50 bytes; point j is placed at (j + 1) time
-                    // steps, so the last lands at 50 of 49 steps.
+                    // GraphData must hold at least 50 bytes; point j is placed at j of 49 steps,
+                    // so the last lands at the end.
                     for (int j = 0; j < 50; j++)
                     {
                         PointF pt = new PointF();
-                        pt.X = ((j + 1) * timeS);
+                        pt.X = (j * timeS);
                         pt.Y = (float)data[j] * flow;
                         waveform.Points.Add(pt);
                     }

@@ -376,9 +376,7 @@ namespace MicroSpirometerApp.Printing
             e.Graphics.DrawString(desc, fontNormal, Brushes.Black, pos);
             pos.Y += (int)fontNormal.GetHeight(e.Graphics);
 
-            // Height is set to the absolute Y position rather than pos.Y - y, unlike
-            // PrintPatientDetails.
-            output.Height = pos.Y;
+            output.Height = pos.Y - y;
 
             return output;
         }
@@ -400,7 +398,7 @@ namespace MicroSpirometerApp.Printing
                 e.Graphics.DrawString(rp.GetString("QUICK_EXAM_NOT_AVAIL"), fontNormal, Brushes.Black, pos);
                 pos.Y += (int)fontNormal.GetHeight(e.Graphics);
 
-                output.Height = pos.Y;
+                output.Height = pos.Y - y;
             }
             else
             {
@@ -415,7 +413,7 @@ namespace MicroSpirometerApp.Printing
                 e.Graphics.DrawString(str2, fontNormal, Brushes.Black, pos);
                 pos.Y += (int)fontNormal.GetHeight(e.Graphics);
 
-                output.Height = pos.Y;
+                output.Height = pos.Y - y;
             }
             return output;
         }
@@ -698,7 +696,7 @@ namespace MicroSpirometerApp.Printing
                     var sfmt = new StringFormat();
                     sfmt.LineAlignment = StringAlignment.Center;
                     if (row.Cells[1].UseColAlignment)
-                        sfmt.Alignment = table.Columns[1].AlignHeader;
+                        sfmt.Alignment = table.Columns[1].AlignRow;
                     else
                         sfmt.Alignment = row.Cells[1].Align;
 
@@ -708,7 +706,7 @@ namespace MicroSpirometerApp.Printing
                     // the full table width minus column 0. The line count it wraps to sets the row
                     // height.
                     SizeF sizeF = new SizeF(table.CalculateSize(e.Graphics).Width - table.Columns[0].Width, 0);
-                    sizeF = e.Graphics.MeasureString(warningText, table.FontRow, sizeF, sfmt, out charsFitted, out linesFilled);
+                    sizeF = e.Graphics.MeasureString(warningText, fontValue, sizeF, sfmt, out charsFitted, out linesFilled);
                     row.HeightInLines = linesFilled;
 
                     row.Cells[1].Font = fontValue;
@@ -1013,6 +1011,7 @@ namespace MicroSpirometerApp.Printing
                 );
             
                 e.Graphics.Transform = transform;
+                transform.Dispose();
                 graphControl.PenWidth = 3;
                 graphControl.GridlinePenWidth = 25;
                 for (int n = 0; n < graphControl.Waveforms.Count; ++n)
@@ -1024,6 +1023,7 @@ namespace MicroSpirometerApp.Printing
             finally
             {
                 e.Graphics.Transform = prevTransform;
+                prevTransform.Dispose();
             }
         }
     }

@@ -185,10 +185,10 @@ namespace MicroSpirometerApp.Printing
 		{
 			ApplyAspectRatio(ref xMax, ref yMax);
 
-			// Both minimums are fixed at 0, so this scaling shows only the expiratory half set up
-			// by Initialise.
+			// The flow axis goes as far below 0 as above it unless the graph is expiratory only,
+			// as Initialise sets it.
 			double xMin = 0.0;
-			double yMin = 0.0;
+			double yMin = expiratoryOnly ? 0.0 : -yMax;
 
 			try
 			{
@@ -284,7 +284,7 @@ namespace MicroSpirometerApp.Printing
 				PredictedValue pValue;
 
 				// The point count is fixed at 13 for the full shape; the simpler shape fills only
-				// points 0 to 6 and leaves the rest at (0,0).
+				// points 0 to 6 and draws those alone.
 				Point[] points = new Point[13];
 				Point[] intersect = new Point[4];
 
@@ -434,6 +434,7 @@ namespace MicroSpirometerApp.Printing
 					points[6].X = this.Graph.AxisX.FPtoLP(0.0);
 					points[6].Y = this.Graph.AxisY.FPtoLP(0.0);
 
+					Array.Resize(ref points, 7);
 					this.DrawArea(graphics, points);
 				}
 				else

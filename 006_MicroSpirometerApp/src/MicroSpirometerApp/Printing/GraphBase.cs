@@ -342,8 +342,8 @@ namespace MicroSpirometerApp.Printing
 		/// <param name="factor">zooming factor, 1 will resets te zoom</param>
 		public virtual void Zoom(float factor)
 		{
-			// Once the zoom is 0, later calls are ignored, and SetTransform treats 0 as no zoom.
-			if (m_zoom!=0)
+			// A factor of 0 is ignored.
+			if (factor!=0)
 			{
 				m_zoom = factor;
 			}

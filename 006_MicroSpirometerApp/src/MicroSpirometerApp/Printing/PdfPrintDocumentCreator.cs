@@ -96,9 +96,12 @@ namespace MicroSpirometerApp.Printing
                 g.DrawImage(img, 0, 0, page.Width.Point, page.Height.Point);
                 img.Dispose();
                 img = null;
+                File.Delete(temp);
 
                 document.AddPage(page);
             }
+            currentPageGraphics.Dispose();
+            currentPageBitMap.Dispose();
 
             document.Save(fileName);
             if (showDocument)

@@ -85,7 +85,7 @@ namespace MicroSpirometerApp.Printing
 		// ======================================================================
 		public override void Initialise()
 		{
-			Graph.SetXRange(defaultTimeScaleMin, defaultTimeScaleMax);
+			Graph.SetXRange(defaultTimeScaleMin, relaxedOnly ? defaultTimeScaleRelaxedMax : defaultTimeScaleMax);
 			Graph.SetYRange(expiratoryOnly ? defaultVolumeScaleExpOnlyMin : defaultVolumeScaleMin,
 						defaultVolumeScaleMax);
 			Graph.SetTicks(1, 1);
@@ -204,6 +204,7 @@ namespace MicroSpirometerApp.Printing
 
 				if ((predictedPEF > 0) && (predictedFVC > 0))
 				{
+					predictedPEF = predictedPEF >= 100 ? 99 : predictedPEF;
 					// The curve models volume as FVC times (1 - e^(-t/tau)), where PEF as a
 					// percentage is the share of FVC reached in the first second; PEF 60 gives tau
 					// = -1/ln(0.4), about 1.09 s.
