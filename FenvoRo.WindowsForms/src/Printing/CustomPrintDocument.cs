@@ -503,7 +503,7 @@ namespace FenvoRo.WindowsForms.Printing
                 // Rows that fit after the title, the header (plus 30) and rows of the row font
                 // height plus 12. For example, room 500, title 15, header 12, row 10 gives
                 // (500-15-42)/22 = 20.
-                int rowsThatFit = (roomOnPage - (int)table.FontTitle.GetHeight(e.Graphics) - (int)(table.FontHeader.GetHeight(e.Graphics) + 15 + 15)) / (int)(table.FontRow.GetHeight(e.Graphics) + 6 + 6);
+                int rowsThatFit = (roomOnPage - (int)table.FontTitle.GetHeight(e.Graphics) - (int)(table.FontHeader.GetHeight(e.Graphics) + PrintTable.vBorderHeader + PrintTable.vBorderHeader)) / (int)(table.FontRow.GetHeight(e.Graphics) + PrintTable.vBorderRow + PrintTable.vBorderRow);
 
                 // Five rows or fewer are not split onto this page. The whole chunk moves on, and
                 // tableHeight keeps those rows.
@@ -511,7 +511,7 @@ namespace FenvoRo.WindowsForms.Printing
                 {
                     printItemList.Add(new PrintItem(totalPages, cursorLocationY, printDelegate, startRow, rowsThatFit));
                     startRow += rowsThatFit;
-                    tableHeight -= (rowsThatFit * ((int)table.FontRow.GetHeight(e.Graphics) + 6 + 6));
+                    tableHeight -= (rowsThatFit * ((int)table.FontRow.GetHeight(e.Graphics) + PrintTable.vBorderRow + PrintTable.vBorderRow));
                 }
 
                 // A new page starts at the top margin with the patient header, as in AddPrintItem.
