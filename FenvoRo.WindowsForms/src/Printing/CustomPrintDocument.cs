@@ -181,7 +181,7 @@ namespace FenvoRo.WindowsForms.Printing
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 
             // Reset each page. Only the layout pass run on page 0 reads it.
-            cursorLocationY = (int)e.MarginBounds.Top * 2;
+            cursorLocationY = e.MarginBounds.Top * 2;
 
             // Do the Prep Work Only on the First Page
 
@@ -207,7 +207,7 @@ namespace FenvoRo.WindowsForms.Printing
                 // current page are drawn now.
                 if (pi.Page == currPage)
                 {
-                    pi.DrawRoutine(e1, (int)pi.YPos, pi.RowOffset, pi.RowCount);
+                    pi.DrawRoutine(e1, pi.YPos, pi.RowOffset, pi.RowCount);
                 }
             }
 
@@ -340,7 +340,7 @@ namespace FenvoRo.WindowsForms.Printing
             int sz = footerHeight;
 
             // Maintain original logo aspect ratio
-            float scale = ((float)sz / (float)logo.Height);
+            float scale = ((float)sz / logo.Height);
             // Keeps the aspect ratio. For example, a 200x50 logo scaled to a height of 105 gives a
             // width of 420.
             int scaledWidth = (int)(logo.Width * scale);

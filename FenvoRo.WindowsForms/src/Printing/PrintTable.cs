@@ -514,7 +514,7 @@ namespace FenvoRo.WindowsForms.Printing
             {
                 // The title starts at the page's left margin, not at location.X, so it lines up
                 // with the margin whatever the table position.
-                e.Graphics.DrawString(Title, fontTitle, brushTitleTxt, (PointF)new Point(e.MarginBounds.Left, rect.Y));
+                e.Graphics.DrawString(Title, fontTitle, brushTitleTxt, new Point(e.MarginBounds.Left, rect.Y));
                 rect.Y += (int)fontTitle.GetHeight(e.Graphics);
             }
 
