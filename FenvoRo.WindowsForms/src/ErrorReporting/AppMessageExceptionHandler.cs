@@ -37,9 +37,8 @@ namespace FenvoRo.WindowsForms.ErrorReporting
             StringWriter sw = new StringWriter(sb, CultureInfo.InvariantCulture);
             AppTextExceptionFormatter formatter = new AppTextExceptionFormatter(sw, ex);
             formatter.Format();
-            string projectInfoMessage = sb.ToString();
 
-            return ExceptionForm.Show(ex.Message, projectInfoMessage);
+            return ExceptionForm.Show(ex.Message, sb.ToString());
         }
     }
 

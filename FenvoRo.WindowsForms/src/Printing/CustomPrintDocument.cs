@@ -145,9 +145,8 @@ namespace FenvoRo.WindowsForms.Printing
             // Runs the PrintPage handlers before the queued items are drawn.
             base.OnPrintPage(e);
 
-            bool fHasMorePages = PerformPrintPage(e);
             // A value of false ends the job after this page.
-            e.HasMorePages = fHasMorePages;
+            e.HasMorePages = PerformPrintPage(e);
         }
 
         // User Print Page Routine
@@ -270,9 +269,7 @@ namespace FenvoRo.WindowsForms.Printing
                     e.Graphics.DrawLine(pGray, rLine.Left, rLine.Bottom, rLine.Right, rLine.Bottom);
                 }
 
-                Size sTitle = new Size(e.MarginBounds.Width, rLine.Height);
-
-                return sTitle;
+                return new Size(e.MarginBounds.Width, rLine.Height);
             }
             else
             {
@@ -434,9 +431,7 @@ namespace FenvoRo.WindowsForms.Printing
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             // Note: Cannot use default(e.Graphics) because methods call Graphics features no matter what - cannot rewrite all these routines
 
-            PrintPageEventArgs dummyPrintPageEventArgs = new PrintPageEventArgs(e.Graphics, e.MarginBounds, e.PageBounds, e.PageSettings);
-
-            return dummyPrintPageEventArgs;
+            return new PrintPageEventArgs(e.Graphics, e.MarginBounds, e.PageBounds, e.PageSettings);
         }
 
         //
@@ -491,8 +486,7 @@ namespace FenvoRo.WindowsForms.Printing
         protected virtual void AddTablePrintItem(List<PrintItem> printItemList, PrintItemDelegate printDelegate, PrintTable table, PrintPageEventArgs e, PrintPageEventArgs dummy)
         {
             // Full table height. Each loop pass takes away the rows that were placed.
-            Size roomNeeded = table.CalculateSize(e.Graphics);
-            int tableHeight = roomNeeded.Height;
+            int tableHeight = table.CalculateSize(e.Graphics).Height;
 
             int startRow = 0;
 

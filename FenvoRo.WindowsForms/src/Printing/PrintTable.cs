@@ -584,8 +584,7 @@ namespace FenvoRo.WindowsForms.Printing
                                 {
                                     // A one-column row spans the full table width in its first
                                     // cell, then the loop breaks below so other cells are ignored.
-                                    Size size = CalculateSize(e.Graphics);
-                                    rect.Width = size.Width;
+                                    rect.Width = CalculateSize(e.Graphics).Width;
                                 }
                                 else if (cell.AutoExpand)
                                 {
