@@ -188,9 +188,7 @@ public abstract partial class Packet : Protocol
 				Close();
 			// The port is closed before it is disposed, and the field is cleared so that a second
 			// Dispose does nothing.
-			IDisposable m_pPort1 = m_pPort;
-			if (m_pPort1 != null)
-				m_pPort1.Dispose();
+			m_pPort.Dispose();
 			m_pPort = null;
 		}
 	}
@@ -213,11 +211,7 @@ public abstract partial class Packet : Protocol
 			   Close();
 			}
 
-			IDisposable m_pPort1 = m_pPort;
-
-			if (m_pPort1 != null) {
-				m_pPort1.Dispose();
-			}
+			m_pPort.Dispose();
 
 			m_pPort = null;
 		}
@@ -753,7 +747,7 @@ public abstract partial class Packet : Protocol
 		\fn Packet::ByteReverse(ref short val)
 	*/
 	protected virtual void ByteReverse(ref short val) {
-		short temp = (short)val;
+		short temp = val;
 
 		// This swaps the two bytes, for example 0x1234 becomes 0x3412. The ushort cast stops sign
 		// extension when the high bit is set.
