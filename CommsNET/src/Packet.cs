@@ -332,8 +332,8 @@ public abstract partial class Packet : Protocol
 		  // The length field counts the type byte as well as the data, so 10 data bytes give a
 		  // length of 11, written as 0x00 then 0x0B.
 		  dataLen = length + 1;
-		  m_buf[2] = (byte)(dataLen / 256);
-		  m_buf[3] = (byte)(dataLen % 256);
+		  m_buf[SIGNAL2_LEN] = (byte)(dataLen / 256);
+		  m_buf[SIGNAL2_LEN + 1] = (byte)(dataLen % 256);
 		  m_buf[SIGNAL2_LEN + LENGTH_LEN] = (byte) pt;
 
 		  if (length != 0) {
@@ -511,7 +511,7 @@ public abstract partial class Packet : Protocol
 						m_state = PacketState.ST_RXLEN;
 						m_buf[0] = 0;
 						m_buf[1] = 0;
-						base.Read(m_buf, 2);
+						base.Read(m_buf, LENGTH_LEN);
 						break;
 
 					// A repeated SIGNAL1 may itself start the real frame, so the state stays put
