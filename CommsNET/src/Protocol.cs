@@ -144,9 +144,9 @@ namespace CommsNET
             return;
         }
 
-        protected virtual void Dispose(bool e)
+        protected virtual void Dispose(bool disposing)
         {
-            if(e)
+            if(disposing)
             {
                 if(null != m_pPort)
                 {
