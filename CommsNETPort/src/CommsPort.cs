@@ -32,7 +32,7 @@ namespace CommsNETPort
 
             if (m_backgroundWorker != null)
             {
-                ((IDisposable)m_backgroundWorker).Dispose();
+                m_backgroundWorker.Dispose();
                 // Cleared so FireEvent and AddHandler skip the disposed worker.
                 m_backgroundWorker = null;
             }
