@@ -105,7 +105,7 @@ namespace ZalraLia
             // Open is skipped when the port is already open, so calling Start again does not
             // reopen it.
             if (!m_dev.IsOpenProp)
-                ((CommsNET.Protocol)m_dev).Open("usb", true, null);
+                m_dev.Open("usb", true, null);
 
             RunWorkerAsync();
         }
@@ -155,8 +155,7 @@ namespace ZalraLia
         {
             m_status = Status.Error;
             // report completed event and cancel
-            String f = ((StringEventArgs)e).Message;
-            AllWorkCompleted(this, new RunWorkerCompletedEventArgs(null, new InvalidOperationException(f),true));
+            AllWorkCompleted(this, new RunWorkerCompletedEventArgs(null, new InvalidOperationException(((StringEventArgs)e).Message),true));
  
         }
 
@@ -166,7 +165,7 @@ namespace ZalraLia
         /// </summary>
         void m_backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            ((CommsNET.Protocol)m_dev).Close();
+            m_dev.Close();
             if (m_status != Status.Error)
                 AllWorkCompleted(sender, e);
         }
