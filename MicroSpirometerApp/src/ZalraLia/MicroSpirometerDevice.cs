@@ -190,10 +190,10 @@ namespace ZalraLia
                             // The whole 1024-byte buffer is decoded, so the string includes any
                             // bytes past the packet data. Unit info keeps those bytes, while the
                             // serial reply strips NUL characters.
-                            string p = enc.GetString(m_buffer);
+                            string unitInfo = enc.GetString(m_buffer);
                             if (this.PacketUnitInfoRecieved != null)
                             {
-                                this.PacketUnitInfoRecieved(this, new StringEventArgs(p));
+                                this.PacketUnitInfoRecieved(this, new StringEventArgs(unitInfo));
                             }
                         }
                         break;
@@ -310,10 +310,10 @@ namespace ZalraLia
                     case MicroPacketType.PKT_UPGRADE_STATUS:
                         {
                            // The upgrade status is only the first byte of the reply.
-                           int deviceId = m_buffer[0];
+                           int upgradeStatus = m_buffer[0];
                             if (this.PacketUpgradeStatusRecieved != null)
                             {
-                                this.PacketUpgradeStatusRecieved(this, new StringEventArgs(deviceId));
+                                this.PacketUpgradeStatusRecieved(this, new StringEventArgs(upgradeStatus));
                             }
                         }
                         break;
@@ -563,7 +563,7 @@ namespace ZalraLia
             if (data == 0)
             {
                 Array.Clear(this.m_buffer, 0, SZ_BUFFER);
-                this.m_buffer[0] = (byte)0xC;
+                this.m_buffer[0] = 0xC;
                 this.m_buffer[1] = 0;
                 SendPacket(this.m_buffer, 2, (PacketType)MicroPacketType.PKT_PRODUCTION_TEST);
 
@@ -571,7 +571,7 @@ namespace ZalraLia
             else
             {
                  Array.Clear(this.m_buffer, 0, SZ_BUFFER);
-                this.m_buffer[0] = (byte)0xC;
+                this.m_buffer[0] = 0xC;
                 this.m_buffer[1] = (byte)data;
                 int length = 60;
                 for (int i = 0; i < length; i++)
