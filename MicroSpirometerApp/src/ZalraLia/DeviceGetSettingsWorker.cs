@@ -83,7 +83,7 @@ namespace ZalraLia
 						{
 							// With empty 0 and finish 1 this reports 0% after the send; 100% is
 							// reported only by the finish branch.
-							int progress = (int)(((float)iSettingEmpty / (float)iSettingFinish) * 100);
+							int progress = (int)(((float)iSettingEmpty / iSettingFinish) * 100);
 							if (progress > 100) progress = 100;
 							ReportProgress(progress);
 							iSettingEmpty++;

@@ -67,7 +67,7 @@ namespace ZalraLia
 
                             // Progress is reported before the send completes: stage 0 gives 0,
                             // stage 1 gives 50 of totalStages 2.
-                            int progress = (int)(((float)stage / (float)totalStages) * 100f);
+                            int progress = (int)(((float)stage / totalStages) * 100f);
                             if (progress > 100) progress = 100;
                             ReportProgress(progress);
 

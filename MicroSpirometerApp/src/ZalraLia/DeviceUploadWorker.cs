@@ -59,7 +59,7 @@ namespace ZalraLia
                         {
                             // Progress is reported before each request: 0, 33 and 66 for the three
                             // items, then 100 when finished.
-                            int cnt = (int)((float)dataCount / (float)itemsToUpload * 100);
+                            int cnt = (int)((float)dataCount / itemsToUpload * 100);
                             if (cnt > 100)
                                 cnt = 100;
                             ReportProgress(cnt);

@@ -156,7 +156,7 @@ namespace ZalraLia
                         // state only moves on while not finished.
                         if (m_status != Status.Finished)
                         {
-                            int percentage = (int)(((float)state / (float)stateMachineEndIndex) * 100.0f);
+                            int percentage = (int)(((float)state / stateMachineEndIndex) * 100.0f);
 
                             if (percentage < 1)
                                 percentage = 1;

@@ -133,7 +133,7 @@ namespace ZalraLia
                     // then 100 from the finish step.
                     if (m_status != Status.Finished)
                     {
-                        int progress = (int)(((float)Step / (float)MaxStep) * 100);
+                        int progress = (int)(((float)Step / MaxStep) * 100);
                         if (progress > 100) progress = 100;
 
                         this.ReportProgress(progress);
@@ -221,7 +221,7 @@ namespace ZalraLia
                         {
                             // With MaxStep 2, step 0 reports 0%, step 1 reports 50%, and the
                             // finish step reports 100%.
-                            int progress = (int)(((float)Step / (float)MaxStep) * 100);
+                            int progress = (int)(((float)Step / MaxStep) * 100);
                             if (progress > 100) progress = 100;
 
                             this.ReportProgress(progress);
