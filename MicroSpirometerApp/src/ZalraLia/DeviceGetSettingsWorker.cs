@@ -47,7 +47,7 @@ namespace ZalraLia
 
 			try
 			{
-				int iSettingEmpty = 0; // comparison variable
+				int iSettingStep = 0; // comparison variable
 				int iSettingFinish = 1;
 
 				// Exits only on cancellation or when the counter reaches the finish value; a
@@ -66,13 +66,13 @@ namespace ZalraLia
 						// The counter is 0 on the first pass, so exactly one settings request is
 						// sent; the next Ready (set by the reply handler) reaches the finish
 						// branch.
-						if (iSettingEmpty == 0)
+						if (iSettingStep == 0)
 						{
 							// Sends command to device to return a Settings Packet
 							m_status = Status.WaitingForReply;
 							m_dev.SendPacketGetSettings();
 						}
-						else if (iSettingEmpty == iSettingFinish)
+						else if (iSettingStep == iSettingFinish)
 						{
 							m_status = Status.Finished;
 							// task complete
@@ -81,12 +81,12 @@ namespace ZalraLia
 						// Task is still running so report progress...
 						if (m_status != Status.Finished)
 						{
-							// With empty 0 and finish 1 this reports 0% after the send; 100% is
+							// With step 0 and finish 1 this reports 0% after the send; 100% is
 							// reported only by the finish branch.
-							int progress = (int)(((float)iSettingEmpty / iSettingFinish) * 100);
+							int progress = (int)(((float)iSettingStep / iSettingFinish) * 100);
 							if (progress > 100) progress = 100;
 							ReportProgress(progress);
-							iSettingEmpty++;
+							iSettingStep++;
 						}
 					}
 

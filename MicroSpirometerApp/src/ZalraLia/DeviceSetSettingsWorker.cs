@@ -68,10 +68,10 @@ namespace ZalraLia
                         {
                             // With one step this reports 0% after sending; the clamp keeps the
                             // value at or below 100 if the steps ever overshoot.
-                            int x = (int)(((float)progress / TOTAL_PROGRESS) * 100);
-                            if (x > 100)
-                                x = 100;
-                            ReportProgress(x);
+                            int percentage = (int)(((float)progress / TOTAL_PROGRESS) * 100);
+                            if (percentage > 100)
+                                percentage = 100;
+                            ReportProgress(percentage);
                             progress++;
                         }
 

@@ -59,10 +59,10 @@ namespace ZalraLia
                         {
                             // Progress is reported before each request: 0, 33 and 66 for the three
                             // items, then 100 when finished.
-                            int cnt = (int)((float)dataCount / itemsToUpload * 100);
-                            if (cnt > 100)
-                                cnt = 100;
-                            ReportProgress(cnt);
+                            int percentage = (int)((float)dataCount / itemsToUpload * 100);
+                            if (percentage > 100)
+                                percentage = 100;
+                            ReportProgress(percentage);
                             dataCount++;
                         }
                     }
