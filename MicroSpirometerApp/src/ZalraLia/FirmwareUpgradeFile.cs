@@ -76,10 +76,10 @@ namespace ZalraLia
 
             while (length-- > 0)
             {
-                byte t = Convert.ToByte(line.Substring(iPtr, 2), 16);
+                byte dataByte = Convert.ToByte(line.Substring(iPtr, 2), 16);
                 iPtr += 2;
         
-                m_byteArray[m_arrayPointer++] = t;
+                m_byteArray[m_arrayPointer++] = dataByte;
             }
             // update maxAddress only if the record is NOT the S0890XXXXXXXXXXXXXXXXXXXX record
             if (address < 0x0003FFFC && address > m_maxAddress)
@@ -109,9 +109,9 @@ namespace ZalraLia
 
             while (length-- > 0)
             {
-                byte t = Convert.ToByte(line.Substring(iPtr, 2), 16);
+                byte dataByte = Convert.ToByte(line.Substring(iPtr, 2), 16);
                 iPtr += 2;
-                m_byteArray[m_arrayPointer++] = t;
+                m_byteArray[m_arrayPointer++] = dataByte;
             }
             // update maxAddress only if the record is NOT the S0890XXXXXXXXXXXXXXXXXXXX record
             if (address < 0x0003FFFC && address > m_maxAddress)

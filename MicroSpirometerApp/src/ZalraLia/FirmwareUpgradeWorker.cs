@@ -94,20 +94,20 @@ namespace ZalraLia
                         else if (state == startUpgradeStateIndex)
                         {
                             // calc checksum
-                            Byte cs = 0;
+                            Byte checkSum = 0;
 
                             long count = fileLength;
-                            long x;
+                            long bytesRead;
 
                             Byte[] abuf = new Byte[200];
 
                             while (count > 0)
                             {
-                                x = br.Read(abuf, 0, 200);
-                                count -= x;
+                                bytesRead = br.Read(abuf, 0, 200);
+                                count -= bytesRead;
 
-                                for (int a = 0; a < x; a++)
-                                    cs ^= abuf[a];
+                                for (int a = 0; a < bytesRead; a++)
+                                    checkSum ^= abuf[a];
                             }
 
                             // move back the start.
@@ -116,7 +116,7 @@ namespace ZalraLia
                             // send upgrade start message
                             m_status = Status.WaitingForReply;
 
-                            m_dev.SendPacketStartUpgrade(new DateTime(2010, 2, 3, 4, 5, 6), fileLength, cs);
+                            m_dev.SendPacketStartUpgrade(new DateTime(2010, 2, 3, 4, 5, 6), fileLength, checkSum);
                         }
                         else if (state > startUpgradeStateIndex && state < stateMachineEndIndex)
                         {
