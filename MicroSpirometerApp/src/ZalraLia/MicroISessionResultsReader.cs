@@ -128,8 +128,8 @@ namespace ZalraLia
 
 			// Big-endian 16-bit value in hundredths, e.g. bytes 0x01 0x2C give 300, which becomes
 			// 3.00.
-			test.GraphPEF = (float)(((UInt16)stream.ReadByte() << 8 | (UInt16)stream.ReadByte())) / 100.0f;
-			test.GraphFVC = (float)(((UInt16)stream.ReadByte() << 8 | (UInt16)stream.ReadByte())) / 100.0f;
+			test.GraphPEF = ((UInt16)stream.ReadByte() << 8 | (UInt16)stream.ReadByte()) / 100.0f;
+			test.GraphFVC = ((UInt16)stream.ReadByte() << 8 | (UInt16)stream.ReadByte()) / 100.0f;
 
 			return test;
 			}
@@ -141,22 +141,21 @@ namespace ZalraLia
 			{
 			byte[] buf = new byte[4];
 			this.stream.Read(buf, 0, 4);
-			float retval = BitConverter.ToSingle(buf, 0);
-			return retval;
+			return BitConverter.ToSingle(buf, 0);
 			}
 		/// <summary>
 		/// Reads a date and time from the stream.
 		/// </summary>
 		private bool ReadDateTime(ref DateTime dt)
 			{
-            int testMSB = this.stream.ReadByte();
-            int testLSB = this.stream.ReadByte();
+            int yearLSB = this.stream.ReadByte();
+            int yearMSB = this.stream.ReadByte();
             int test_year, test_month, test_day;
             int test_hour, test_min, test_sec;
 
 			// The year is little-endian, unlike the graph values: the first byte is the low one,
 			// e.g. 0xE0 then 0x07 gives 2016.
-			test_year = (testLSB << 8) + testMSB;
+			test_year = (yearMSB << 8) + yearLSB;
 			test_month = this.stream.ReadByte();
 			test_day = this.stream.ReadByte();
 			test_hour = this.stream.ReadByte();
