@@ -60,9 +60,8 @@ namespace ZalraLia
         /// pair, for example "VID_1207&amp;PID_1007". A name with no '#' leaves no second part and
         /// throws.
         /// </summary>
-        private bool IsMyDevice(string str)
+        private bool IsMyDevice(string devID)
         {
-            string devID = str;
             string[] devIDArray;
             // The comparison upper-cases the text first, so the case of the reported name does not
             // matter.
@@ -96,10 +95,10 @@ namespace ZalraLia
 
             // Reading Handle creates the window if needed. A flag of 0 means notices go to this
             // window through WndProc.
-            IntPtr pdrdn1 = Win32.RegisterDeviceNotification(this.Handle, devBroadcastDeviceInterfaceBuffer, (int)0);
+            IntPtr notificationHandle = Win32.RegisterDeviceNotification(this.Handle, devBroadcastDeviceInterfaceBuffer, 0);
             Marshal.FreeHGlobal(devBroadcastDeviceInterfaceBuffer);
 
-            if (pdrdn1 == System.IntPtr.Zero)
+            if (notificationHandle == System.IntPtr.Zero)
             {
                 // Registration failed. Call GetLastError for the cause of the error.
                 throw new System.Exception(Win32.GetLastError().ToString());
