@@ -184,7 +184,7 @@ namespace MicroSpirometerApp.Printing
 					// first the marks font
 					try
 					{
-						float szp = fontMarksMax.SizeInPoints * (float)(maxPix / MAX_PIXEL_WIDTH);
+						float szp = fontMarksMax.SizeInPoints * (maxPix / MAX_PIXEL_WIDTH);
 						if (szp > fontMarksMax.SizeInPoints)
 							szp = fontMarksMax.SizeInPoints;
 
@@ -200,7 +200,7 @@ namespace MicroSpirometerApp.Printing
 					// take care of the title font
 					try
 					{
-						float szp = fontTitleMax.SizeInPoints * (float)(maxPix / MAX_PIXEL_WIDTH);
+						float szp = fontTitleMax.SizeInPoints * (maxPix / MAX_PIXEL_WIDTH);
 						if (szp > fontTitleMax.SizeInPoints)
 							szp = fontTitleMax.SizeInPoints;
 
@@ -247,7 +247,7 @@ namespace MicroSpirometerApp.Printing
 			// 4th: Draw the text
 			using (Brush brush = new SolidBrush(colour))
 			{
-				graphics.DrawString(text, font, brush, (float)0.0, (float)0.0, stringFormat);
+				graphics.DrawString(text, font, brush, 0.0f, 0.0f, stringFormat);
 			}
 
 			// 5th: restore the graphic's transform
@@ -272,12 +272,12 @@ namespace MicroSpirometerApp.Printing
 		{
 			// Divides by pixWidth, which stays 0 until Resize gets a positive width; converting
 			// before that gives infinity or NaN.
-			return ((float)MAXDIM / this.pixWidth) * pixel;
+			return (MAXDIM / this.pixWidth) * pixel;
 		}
 
 		public virtual int WorldToPixel(float world)
 		{
-			return (int)(world / ((float)MAXDIM/ this.pixWidth));
+			return (int)(world / (MAXDIM/ this.pixWidth));
 		}
 
 	}

@@ -12,12 +12,12 @@ namespace MicroSpirometerApp.Printing
             // below it down to MinimumValue.
             for (double val = OriginValue; val <= MaximumValue; val += TickInterval)
             {
-               graphics.DrawLine(System.Drawing.Pens.Black, FPtoLP(val), y - 150, FPtoLP(val), y);
+               graphics.DrawLine(System.Drawing.Pens.Black, FPtoLP(val), y - TICKLEN, FPtoLP(val), y);
             }
 
             for (double val = OriginValue - TickInterval; val >= MinimumValue; val -= TickInterval)
             {
-               graphics.DrawLine(System.Drawing.Pens.Black, FPtoLP(val), y - 150, FPtoLP(val), y);
+               graphics.DrawLine(System.Drawing.Pens.Black, FPtoLP(val), y - TICKLEN, FPtoLP(val), y);
             }
          }
 
@@ -30,20 +30,20 @@ namespace MicroSpirometerApp.Printing
             for (double val = OriginValue + MarkInterval; val <= MaximumValue; val += MarkInterval)
             {
                string mark = string.Format("{0}", val);
-               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, FPtoLP(val), y - 150, scale, 0);
+               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, FPtoLP(val), y - TICKLEN, scale, 0);
             }
 
             for (double val = OriginValue - MarkInterval; val >= MinimumValue; val -= MarkInterval)
             {
                string mark = string.Format("{0}", val);
-               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, FPtoLP(val), y - 150, scale, 0);
+               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, FPtoLP(val), y - TICKLEN, scale, 0);
             }
 
             // When zero lies strictly inside the range it is labelled even though the origin mark
             // was skipped, e.g. range -2..6 prints "0".
             if (MinimumValue < 0 && MaximumValue > 0)
             {
-               DrawLabel(graphics, "0", MarksFont, System.Drawing.Color.Black, FPtoLP(0), y - 150, scale, 0);
+               DrawLabel(graphics, "0", MarksFont, System.Drawing.Color.Black, FPtoLP(0), y - TICKLEN, scale, 0);
             }
          }
 

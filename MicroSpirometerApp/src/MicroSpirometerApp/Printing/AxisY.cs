@@ -12,13 +12,13 @@ namespace MicroSpirometerApp.Printing
             // origin even when the range does not divide evenly by the interval.
             for (double val = OriginValue; val <= MaximumValue; val += TickInterval)
             {
-               graphics.DrawLine(System.Drawing.Pens.Black, x - 150, FPtoLP(val), x, FPtoLP(val));
+               graphics.DrawLine(System.Drawing.Pens.Black, x - TICKLEN, FPtoLP(val), x, FPtoLP(val));
             }
 
             // Starts one interval below the origin so the origin tick is not drawn twice.
             for (double val = OriginValue - TickInterval; val >= MinimumValue; val -= TickInterval)
             {
-               graphics.DrawLine(System.Drawing.Pens.Black, x - 150, FPtoLP(val), x, FPtoLP(val));
+               graphics.DrawLine(System.Drawing.Pens.Black, x - TICKLEN, FPtoLP(val), x, FPtoLP(val));
             }
          }
 
@@ -34,13 +34,13 @@ namespace MicroSpirometerApp.Printing
                string mark = string.Format("{0}", val);
                // Right-aligned labels end 40 units left of the 150-unit tick, keeping text clear
                // of the tick marks.
-               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, x - 150 - 40, FPtoLP(val), scale, 0);
+               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, x - TICKLEN - 40, FPtoLP(val), scale, 0);
             }
 
             for (double val = OriginValue - MarkInterval; val >= MinimumValue; val -= MarkInterval)
             {
                string mark = string.Format("{0}", val);
-               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, x - 150 - 40, FPtoLP(val), scale, 0);
+               DrawLabel(graphics, mark, MarksFont, System.Drawing.Color.Black, x - TICKLEN - 40, FPtoLP(val), scale, 0);
             }
          }
 

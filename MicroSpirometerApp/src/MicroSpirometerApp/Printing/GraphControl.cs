@@ -175,8 +175,8 @@ namespace MicroSpirometerApp.Printing
 						// Invariant culture keeps '.' as the decimal separator whatever the
 						// regional settings; the factor scales raw values into axis units, e.g.
 						// "2.5" with factor 10 gives 25.
-						point.X = ((float)Single.Parse(coordString[0], System.Globalization.CultureInfo.InvariantCulture.NumberFormat)) * xFactor;
-						point.Y = ((float)Single.Parse(coordString[1], System.Globalization.CultureInfo.InvariantCulture.NumberFormat)) * yFactor;
+						point.X = Single.Parse(coordString[0], System.Globalization.CultureInfo.InvariantCulture.NumberFormat) * xFactor;
+						point.Y = Single.Parse(coordString[1], System.Globalization.CultureInfo.InvariantCulture.NumberFormat) * yFactor;
 						this.Points.Add(point);
 						}
 					}
@@ -462,13 +462,13 @@ namespace MicroSpirometerApp.Printing
 								{
 								// create a temporary array for the points with an extra leading zero position
 								points = new PointF[wave.Points.Count + 1];
-								points[0].X = (float)AxisX.FPtoLP(0);
-								points[0].Y = (float)AxisY.FPtoLP(0);
+								points[0].X = AxisX.FPtoLP(0);
+								points[0].Y = AxisY.FPtoLP(0);
 								// process each waveform fp coordinate and convert to LP
 								for (int i = 0; i < wave.Points.Count; i++)
 									{
-									points[i + 1].X = (float)AxisX.FPtoLP(wave.Points[i].X);
-									points[i + 1].Y = (float)AxisY.FPtoLP(wave.Points[i].Y);
+									points[i + 1].X = AxisX.FPtoLP(wave.Points[i].X);
+									points[i + 1].Y = AxisY.FPtoLP(wave.Points[i].Y);
 									}
 								}
 							else
@@ -478,15 +478,15 @@ namespace MicroSpirometerApp.Printing
 								// process each waveform fp coordinate and convert to LP
 								for (int i = 0; i < wave.Points.Count; i++)
 									{
-									points[i].X = (float)AxisX.FPtoLP(wave.Points[i].X);
-									points[i].Y = (float)AxisY.FPtoLP(wave.Points[i].Y);
+									points[i].X = AxisX.FPtoLP(wave.Points[i].X);
+									points[i].Y = AxisY.FPtoLP(wave.Points[i].Y);
 									}
 								}
 							// set the attribute of the pen
 							pen.Color = wave.Colour;
 							// The single pen is reused for every wave, so colour, width and dash
 							// style are reset each time.
-							pen.Width = (float)wave.Thickness;
+							pen.Width = wave.Thickness;
 							pen.DashStyle = wave.DashStyle;
 							// draw the wave using the logical co-ordinates
 							graphics.DrawLines(pen, points);
@@ -579,7 +579,7 @@ namespace MicroSpirometerApp.Printing
 			int spacer = (int)Math.Ceiling(AxisX.PixelToWorld((int)graphics.MeasureString("Base", AxisY.TitleFont).Width));
 			// The legend is anchored at the top right of a 10000 x 10000 logical area, and its
 			// first key sits at Y 9500.
-			RectangleF rect = new RectangleF(10000 - width, 9500, width, AxisX.PixelToWorld(AxisY.TitleFont.Height));
+			RectangleF rect = new RectangleF(Axis.MAXDIM - width, 9500, width, AxisX.PixelToWorld(AxisY.TitleFont.Height));
 			// draw the keys
 			graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 			foreach (Key key in Legend)
