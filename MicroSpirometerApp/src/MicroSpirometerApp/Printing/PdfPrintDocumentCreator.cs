@@ -65,8 +65,8 @@ namespace MicroSpirometerApp.Printing
 
             // Converts hundredths of an inch to pixels at the chosen DPI. For example, Medium
             // (300) gives 300*827/100 = 2481 px wide and 3507 px high.
-            int pixelWidth = (int)(phScaleX * (int)width / 100);
-            int pixelHeight = (int)(phScaleY * (int)heigth / 100);
+            int pixelWidth = (int)(phScaleX * width / 100);
+            int pixelHeight = (int)(phScaleY * heigth / 100);
 
             Bitmap currentPageBitMap = new Bitmap(pixelWidth, pixelHeight, PixelFormat.Format32bppRgb);
             // Recording the DPI with the image lets the page's graphics map inches to pixels. The
@@ -88,8 +88,8 @@ namespace MicroSpirometerApp.Printing
 
                 PdfSharp.Pdf.PdfPage page = new PdfSharp.Pdf.PdfPage(document);
                 // Hundredths of an inch divided by 100 gives inches, e.g. 827 gives 8.27 in.
-                page.Width = new PdfSharp.Drawing.XUnit((double)(width / 100f), PdfSharp.Drawing.XGraphicsUnit.Inch);
-                page.Height = new PdfSharp.Drawing.XUnit((double)(heigth / 100f), PdfSharp.Drawing.XGraphicsUnit.Inch);
+                page.Width = new PdfSharp.Drawing.XUnit(width / 100f, PdfSharp.Drawing.XGraphicsUnit.Inch);
+                page.Height = new PdfSharp.Drawing.XUnit(heigth / 100f, PdfSharp.Drawing.XGraphicsUnit.Inch);
 
                 PdfSharp.Drawing.XGraphics g = PdfSharp.Drawing.XGraphics.FromPdfPage(page);
                 PdfSharp.Drawing.XImage img = PdfSharp.Drawing.XImage.FromFile(temp);
@@ -121,7 +121,7 @@ namespace MicroSpirometerApp.Printing
         protected int ConvertToHundrethsInches(float centimetreVal)
         {
             // 1 in = 2.54 cm. For example, 2.54 cm gives 100, while 1 cm truncates to 39.
-            return (int)(centimetreVal * (float)0.39370078f * (float)100);
+            return (int)(centimetreVal * 0.39370078f * 100);
         }
 
         /// <summary>
