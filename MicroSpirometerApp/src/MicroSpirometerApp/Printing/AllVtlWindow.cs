@@ -104,7 +104,7 @@ namespace MicroSpirometerApp.Printing
                     }
 
                     IMeasurement vt;
-                    ((SpirometryTest)test).Measurements.TryGetValue(SpirometryParameter.FET.ToString(), out vt);
+                    test.Measurements.TryGetValue(SpirometryParameter.FET.ToString(), out vt);
                     // When a Vt measurement exists, the trace's end time is pulled to Vt by
                     // spreading the difference over the last few points with doubling weights.
                     if (vt != null && vtTimeCompensationIncPoints > 0)

@@ -69,7 +69,7 @@ namespace MicroSpirometerApp.Printing
                     {
                         PointF pt = new PointF();
                         pt.X = (j * timeS);
-                        pt.Y = (float)data[j] * flow;
+                        pt.Y = data[j] * flow;
                         waveform.Points.Add(pt);
                     }
 

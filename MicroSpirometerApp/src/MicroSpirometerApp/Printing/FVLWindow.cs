@@ -93,20 +93,20 @@ namespace MicroSpirometerApp.Printing
 						// Despite the variable names, maxPredictedFvc holds the PEFR bound and is
 						// compared with maxPEF; maxPredictedPef holds the FVC bound and is
 						// compared with maxFVC.
-						maxPredictedFvc = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Max;
+						maxPredictedFvc = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Max;
 
 						// A Max of -1 means no upper limit, so the predicted value plus one is
 						// used instead.
 						if (maxPredictedFvc == -1)
 						{
-							maxPredictedFvc = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Actual + 1;
+							maxPredictedFvc = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Actual + 1;
 						}
 
-						maxPredictedPef = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Max;
+						maxPredictedPef = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Max;
 
 						if (maxPredictedPef == -1)
 						{
-							maxPredictedPef = (float)PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Actual + 1;
+							maxPredictedPef = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Actual + 1;
 						}
 					}
 				}
@@ -235,7 +235,7 @@ namespace MicroSpirometerApp.Printing
 
 				if (pv != null)
 				{
-					predictedPEF = (Single)pv.Actual;
+					predictedPEF = pv.Actual;
 				}
 
 				pv = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC);
@@ -244,7 +244,7 @@ namespace MicroSpirometerApp.Printing
 				
 				if (pv != null)
 				{
-					predictedFVC = (Single)pv.Actual;
+					predictedFVC = pv.Actual;
 				}
 
 				// The line is drawn only when both predicted values are positive; a missing
@@ -295,8 +295,8 @@ namespace MicroSpirometerApp.Printing
 
 				if (pValue != null)
 				{
-					minFVC = (Single)pValue.Min;
-					maxFVC = (Single)pValue.Max;
+					minFVC = pValue.Min;
+					maxFVC = pValue.Max;
 				}
 
 				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF);
@@ -305,8 +305,8 @@ namespace MicroSpirometerApp.Printing
 
 				if (pValue != null)
 				{
-					minPEF = (Single)pValue.Min;
-					maxPEF = (Single)pValue.Max;
+					minPEF = pValue.Min;
+					maxPEF = pValue.Max;
 				}
 
 				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FEF2575);
@@ -315,8 +315,8 @@ namespace MicroSpirometerApp.Printing
 
 				if (pValue != null)
 				{
-					minPF2575 = (Single)pValue.Min;
-					maxPF2575 = (Single)pValue.Max;
+					minPF2575 = pValue.Min;
+					maxPF2575 = pValue.Max;
 				}
 
 				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FEF50);
@@ -325,8 +325,8 @@ namespace MicroSpirometerApp.Printing
 
 				if (pValue != null)
 				{
-					minPF50 = (Single)pValue.Min;
-					maxPF50 = (Single)pValue.Max;
+					minPF50 = pValue.Min;
+					maxPF50 = pValue.Max;
 				}
 
 				pValue = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FEF25);
@@ -335,8 +335,8 @@ namespace MicroSpirometerApp.Printing
 
 				if (pValue != null)
 				{
-					minPF25 = (Single)pValue.Min;
-					maxPF25 = (Single)pValue.Max;
+					minPF25 = pValue.Min;
+					maxPF25 = pValue.Max;
 				}
 
 				// All five parameters need a positive minimum for the full outline; with just FVC

@@ -130,7 +130,7 @@ namespace MicroSpirometerApp.Printing
 				try
 				{
 					if (this.PredictedValues != null)
-						predictedFVC = (float)this.PredictedValues
+						predictedFVC = this.PredictedValues
 											.GetPredictedValue(SpirometryParameter.FVC).Max;
 				}
 				catch (Exception ex)
@@ -199,8 +199,8 @@ namespace MicroSpirometerApp.Printing
 		{
 			if ((this.PredictedValues != null) && (this.PredictedValues.Count > 0))
 			{
-				float predictedPEF = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Actual;
-				float predictedFVC = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Actual;
+				float predictedPEF = this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Actual;
+				float predictedFVC = this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Actual;
 
 				if ((predictedPEF > 0) && (predictedFVC > 0))
 				{
@@ -208,7 +208,7 @@ namespace MicroSpirometerApp.Printing
 					// The curve models volume as FVC times (1 - e^(-t/tau)), where PEF as a
 					// percentage is the share of FVC reached in the first second; PEF 60 gives tau
 					// = -1/ln(0.4), about 1.09 s.
-					float time_constant = -1f / (float)Math.Log(1f - ((float)(predictedPEF) / 100f));
+					float time_constant = -1f / (float)Math.Log(1f - (predictedPEF / 100f));
 
 					SmoothingMode oldMode = graphics.SmoothingMode;
 					graphics.SmoothingMode = SmoothingMode.AntiAlias;
@@ -239,13 +239,13 @@ namespace MicroSpirometerApp.Printing
 		{
 			if ((this.PredictedValues != null) && (this.PredictedValues.Count > 0))
 			{
-				float lowerPEF = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Min;
-				float predictedPEF = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Actual;
-				float upperPEF = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Max;
+				float lowerPEF = this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Min;
+				float predictedPEF = this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Actual;
+				float upperPEF = this.PredictedValues.GetPredictedValue(SpirometryParameter.PEF).Max;
 
-				float lowerFVC = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Min;
-				float predictedFVC = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Actual;
-				float upperFVC = (float)this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Max;
+				float lowerFVC = this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Min;
+				float predictedFVC = this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Actual;
+				float upperFVC = this.PredictedValues.GetPredictedValue(SpirometryParameter.FVC).Max;
 
 				List<Point> points = new List<Point>(200);
 
@@ -258,13 +258,13 @@ namespace MicroSpirometerApp.Printing
 					upperPEF = upperPEF >= 100 ? 99 : upperPEF;
 					lowerPEF = lowerPEF >= 100 ? 99 : lowerPEF;
 
-					time_constant = -1f / (float)(Math.Log(1.0f - ((float)lowerPEF / 100f)));
+					time_constant = -1f / (float)(Math.Log(1.0f - (lowerPEF / 100f)));
 
 					// The lower bound is traced forward and the upper bound backward over 0 to 20
 					// s, so the points form one closed outline for the shaded band.
 					for (float i = 0f; i <= 20.0f; i += 0.25f)
 					{
-						float y = (float)lowerFVC * (1.0f - (float)Math.Exp(-(double)i / time_constant));
+						float y = lowerFVC * (1.0f - (float)Math.Exp(-(double)i / time_constant));
 
 						float thisVTL = expiratory ? y : -y;
 
@@ -277,7 +277,7 @@ namespace MicroSpirometerApp.Printing
 
 					for (float i = 20.0f; i >= 0.0f; i -= 0.25f)
 					{
-						float y = (float)upperFVC * (1.0f - (float)Math.Exp(-(double)i / time_constant));
+						float y = upperFVC * (1.0f - (float)Math.Exp(-(double)i / time_constant));
 
 						float thisVTL = expiratory ? y : -y;
 
