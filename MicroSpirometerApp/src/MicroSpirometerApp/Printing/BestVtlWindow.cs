@@ -113,7 +113,7 @@ namespace MicroSpirometerApp.Printing
 						// divides the FET gap into parts that sum to the whole; with n = 5 the gap
 						// is split as 1, 2, 4, 8 parts of 31, and the final point is then set
 						// exactly to FET.
-						double dubfix2 = diffFET / ((1L << numPointsToFix) - 1);
+						double diffFETPart = diffFET / ((1L << numPointsToFix) - 1);
 
 						// We need to fix last points equal to numPointsToFix in ranges
 						int indexFirstPointInWaveform = curve.Points.Count - numPointsToFix;
@@ -124,7 +124,7 @@ namespace MicroSpirometerApp.Printing
 						{
 							//Fix up the points to be in equal divisions
 							pointModify = curve.Points[indexFirstPointInWaveform + i];
-							pointModify.X = (float)(pointModify.X + ((1L << i) * dubfix2));
+							pointModify.X = (float)(pointModify.X + ((1L << i) * diffFETPart));
 							curve.Points[indexFirstPointInWaveform + i] = pointModify;
 						}
 

@@ -81,8 +81,8 @@ namespace MicroSpirometerApp.Printing
 				maxFVC = maxPredicted;
 			}
 
-			float maxPredictedFvc = 0f;
 			float maxPredictedPef = 0f;
+			float maxPredictedFvc = 0f;
 
 			if (predictedDisplay != PredictedDisplayEnum.None)
 			{
@@ -90,23 +90,20 @@ namespace MicroSpirometerApp.Printing
 				{
 					if (this.PredictedValues != null)
 					{
-						// Despite the variable names, maxPredictedFvc holds the PEFR bound and is
-						// compared with maxPEF; maxPredictedPef holds the FVC bound and is
-						// compared with maxFVC.
-						maxPredictedFvc = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Max;
+						maxPredictedPef = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Max;
 
 						// A Max of -1 means no upper limit, so the predicted value plus one is
 						// used instead.
-						if (maxPredictedFvc == -1)
-						{
-							maxPredictedFvc = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Actual + 1;
-						}
-
-						maxPredictedPef = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Max;
-
 						if (maxPredictedPef == -1)
 						{
-							maxPredictedPef = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Actual + 1;
+							maxPredictedPef = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.PEF).Actual + 1;
+						}
+
+						maxPredictedFvc = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Max;
+
+						if (maxPredictedFvc == -1)
+						{
+							maxPredictedFvc = PredictedValues.GetPredictedValue(FenvoRo.Spirometry.SpirometryParameter.FVC).Actual + 1;
 						}
 					}
 				}
@@ -116,14 +113,14 @@ namespace MicroSpirometerApp.Printing
 				}
 			}
 
-			if (maxPEF < maxPredictedFvc)
+			if (maxPEF < maxPredictedPef)
 			{
-				maxPEF = maxPredictedFvc;
+				maxPEF = maxPredictedPef;
 			}
 
-			if (maxFVC < maxPredictedPef)
+			if (maxFVC < maxPredictedFvc)
 			{
-				maxFVC = maxPredictedPef;
+				maxFVC = maxPredictedFvc;
 			}
 
 			// If either axis has no data, a default 6 L by 12 L/s scale is used so the graph is

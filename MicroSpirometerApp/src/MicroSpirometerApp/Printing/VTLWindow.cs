@@ -359,9 +359,9 @@ namespace MicroSpirometerApp.Printing
 				SmoothingMode saveMode = graphics.SmoothingMode;
 				graphics.SmoothingMode = SmoothingMode.AntiAlias;
 				// The constant is used here as the pen width for a wide green band.
-				using (Pen disabledPen = new Pen(lineCol, defaultTimeScaleRelaxedMax))
+				using (Pen stableIndicatorPen = new Pen(lineCol, defaultTimeScaleRelaxedMax))
 				{
-					Graph.DrawLine(graphics, disabledPen, m_stableIndicatorTime, Graph.AxisY.MinimumValue,
+					Graph.DrawLine(graphics, stableIndicatorPen, m_stableIndicatorTime, Graph.AxisY.MinimumValue,
 									m_stableIndicatorTime, Graph.AxisY.MaximumValue);
 				}
 
