@@ -104,12 +104,12 @@ namespace MicroSpirometerApp.Printing
         public override string ToString()
         {
             string s = "";
-            bool firstTime = false;
+            bool afterFirst = false;
             foreach (Color c in this.StageMainColors)
             {
                 // The flag becomes true after the first colour, so commas appear only between
                 // entries and never at the end.
-                if (firstTime)
+                if (afterFirst)
                 {
                     s += ",";
                 }
@@ -118,7 +118,7 @@ namespace MicroSpirometerApp.Printing
                 // stage order.
                 s += System.Drawing.ColorTranslator.ToHtml(c);
 
-                firstTime = true;
+                afterFirst = true;
             }
             return s;
         }
