@@ -205,9 +205,8 @@ namespace MicroSpirometerApp.Printing
                 int linesFilled = 0;
                 int charsFitted = 0;
 
-                string tmpPatientName = patientName;
                 SizeF sizeF = new SizeF(e.MarginBounds.Width - 420, 0);
-                sizeF = e.Graphics.MeasureString(tmpPatientName, fontValue, sizeF, sfmt, out charsFitted, out linesFilled);
+                sizeF = e.Graphics.MeasureString(patientName, fontValue, sizeF, sfmt, out charsFitted, out linesFilled);
                 if (linesFilled > 1 && !string.IsNullOrEmpty(patUser.FirstName) && !string.IsNullOrEmpty(patUser.LastName))
                 {
                     PrintPatientField(e, rp.GetString("PATIENT_NAME"), patUser.LastName, pos.Y, 0, 2);
@@ -444,21 +443,17 @@ namespace MicroSpirometerApp.Printing
 
             string compStr1;
 
-            PrintTable.Column tmpColumn;
-
             table.Columns.Add(new PrintTable.Column(Column_ResultBase, rp.GetString("RPT_BASE"), 165, StringAlignment.Far, StringAlignment.Far));
             // With ReportSumResultsLikeDevice set, only the variation columns matching
             // settings.VariationDisplayType are kept. Otherwise percent, z-score and SD columns
             // are all printed.
             if (!Settings.Default.ReportSumResultsLikeDevice || (settings.VariationDisplayType == VariationDisplayType.PercentPredicted))
             {
-                tmpColumn = new PrintTable.Column(Column_ResultBaseRatio, rp.GetString("PERCENT_PRED"), 135, StringAlignment.Far, StringAlignment.Far);
-                table.Columns.Add(tmpColumn);
+                table.Columns.Add(new PrintTable.Column(Column_ResultBaseRatio, rp.GetString("PERCENT_PRED"), 135, StringAlignment.Far, StringAlignment.Far));
             }
             if (!Settings.Default.ReportSumResultsLikeDevice || (settings.VariationDisplayType == VariationDisplayType.ZScore))
             {
-                tmpColumn = new PrintTable.Column(Column_ResultBaseZscore, rp.GetString("Z_SCORE_SHORT"), 102, StringAlignment.Far, StringAlignment.Far);
-                table.Columns.Add(tmpColumn);
+                table.Columns.Add(new PrintTable.Column(Column_ResultBaseZscore, rp.GetString("Z_SCORE_SHORT"), 102, StringAlignment.Far, StringAlignment.Far));
             }
 
             compStr1 = string.Format(rp.GetString("RPT_POST_N"), 1);
@@ -471,8 +466,7 @@ namespace MicroSpirometerApp.Printing
             table.Columns.Add(new PrintTable.Column(Column_ResultPost1Chg, rp.GetString("PERCENT_CHANGE"), 135, StringAlignment.Far, StringAlignment.Far));
             if (!Settings.Default.ReportSumResultsLikeDevice || (settings.VariationDisplayType == VariationDisplayType.ZScore))
             {
-                tmpColumn = new PrintTable.Column(Column_ResultPost1Zscore, rp.GetString("Z_SCORE_SHORT"), 102, StringAlignment.Far, StringAlignment.Far);
-                table.Columns.Add(tmpColumn);
+                table.Columns.Add(new PrintTable.Column(Column_ResultPost1Zscore, rp.GetString("Z_SCORE_SHORT"), 102, StringAlignment.Far, StringAlignment.Far));
             }
 
             // The brackets added to the min and max headers frame the min, predicted and max
@@ -546,7 +540,7 @@ namespace MicroSpirometerApp.Printing
 
             // Percent of predicted. Example: 3.2 measured against 4.0 predicted gives 80, shown as
             // "80%". A zero result is printed as an empty cell, not "0%".
-            float PctPred1 = (pv.Actual > 0 && displayPct != false) ? (float)dataPoint1 / pv.Actual * 100 : 0;
+            float PctPred1 = (pv.Actual > 0 && displayPct != false) ? dataPoint1 / pv.Actual * 100 : 0;
 
             row = new PrintTable.Row(null);
             
@@ -579,14 +573,14 @@ namespace MicroSpirometerApp.Printing
                         break;
                     // Post Ratio
                     case Column_ResultPost1Ratio:
-                        tmpRatio = (pv.Actual > 0 && displayPct != false) ? (float)dataPoint2 / pv.Actual * 100 : 0;
+                        tmpRatio = (pv.Actual > 0 && displayPct != false) ? dataPoint2 / pv.Actual * 100 : 0;
                         row.Cells.Add(new PrintTable.Cell(tmpRatio > 0 ? tmpRatio.ToString("0") + "%" : ""));
                         break;
                     // Post Change
                     case Column_ResultPost1Chg:
                         // Percent change from baseline to post, rounded. Example: base 2.0 and
                         // post 2.3 give 15%. A base of 0 is skipped to avoid dividing by zero.
-                        row.Cells.Add(new PrintTable.Cell(dataPoint1 > 0 && dataPoint2 > 0 ? Math.Round((double)((dataPoint2 - dataPoint1) / dataPoint1 * 100)).ToString("0")+"%" : ""));
+                        row.Cells.Add(new PrintTable.Cell(dataPoint1 > 0 && dataPoint2 > 0 ? Math.Round((dataPoint2 - dataPoint1) / dataPoint1 * 100).ToString("0")+"%" : ""));
                         break;
                     // Post Z-Score
                     case Column_ResultPost1Zscore:
