@@ -129,7 +129,7 @@ namespace MicroSpirometerApp.Printing
 					0,
 					(float)-this.ClientRectangle.Height / CONST_LP_SIZE ,
 					0,
-					(float)this.ClientRectangle.Height);
+					this.ClientRectangle.Height);
 
 				// Both 0 and 1 mean no zoom. Append applies the scale after the flip, so zooming
 				// scales about the top-left pixel of the client area.
