@@ -44,17 +44,17 @@ namespace MicroSpirometerApp
             this.setPcbaSerialButton = new System.Windows.Forms.Button();
             this.getPcbaSerialButton = new System.Windows.Forms.Button();
             this.closeButton = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
-            this.panel1 = new System.Windows.Forms.Panel();
-            this.button3 = new System.Windows.Forms.Button();
+            this.initWaveformsButton = new System.Windows.Forms.Button();
+            this.startCollectingButton = new System.Windows.Forms.Button();
+            this.waveformPanel = new System.Windows.Forms.Panel();
+            this.getOneWaveformButton = new System.Windows.Forms.Button();
             this.commsTestButton = new System.Windows.Forms.Button();
-            this.button5 = new System.Windows.Forms.Button();
+            this.startCommsTestButton = new System.Windows.Forms.Button();
             this.buttonRemoteBlow = new System.Windows.Forms.Button();
             this.powerDownButton = new System.Windows.Forms.Button();
-            this.button6 = new System.Windows.Forms.Button();
-            this.button7 = new System.Windows.Forms.Button();
-            this.button8 = new System.Windows.Forms.Button();
+            this.rebootButton = new System.Windows.Forms.Button();
+            this.startBattTestButton = new System.Windows.Forms.Button();
+            this.stopBattTestButton = new System.Windows.Forms.Button();
             this.button_GetRawData = new System.Windows.Forms.Button();
             this.button_ClearOutputBox = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -136,7 +136,7 @@ namespace MicroSpirometerApp
             this.getallResultsButton.TabIndex = 7;
             this.getallResultsButton.Text = "GetAllResults";
             this.getallResultsButton.UseVisualStyleBackColor = true;
-            this.getallResultsButton.Click += new System.EventHandler(this.button1_Click);
+            this.getallResultsButton.Click += new System.EventHandler(this.getallResultsButton_Click);
             // 
             // getDeviceSerialButton
             // 
@@ -218,43 +218,43 @@ namespace MicroSpirometerApp
             this.closeButton.UseVisualStyleBackColor = true;
             this.closeButton.Click += new System.EventHandler(this.closeButton_Click);
             // 
-            // button1
+            // initWaveformsButton
             // 
-            this.button1.Location = new System.Drawing.Point(282, 403);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(100, 31);
-            this.button1.TabIndex = 15;
-            this.button1.Text = "Init Waveforms";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.initWaveformsButton.Location = new System.Drawing.Point(282, 403);
+            this.initWaveformsButton.Name = "initWaveformsButton";
+            this.initWaveformsButton.Size = new System.Drawing.Size(100, 31);
+            this.initWaveformsButton.TabIndex = 15;
+            this.initWaveformsButton.Text = "Init Waveforms";
+            this.initWaveformsButton.UseVisualStyleBackColor = true;
+            this.initWaveformsButton.Click += new System.EventHandler(this.initWaveformsButton_Click);
             // 
-            // button2
+            // startCollectingButton
             // 
-            this.button2.Location = new System.Drawing.Point(271, 440);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(111, 31);
-            this.button2.TabIndex = 16;
-            this.button2.Text = "Start Collecting";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.startCollectingButton.Location = new System.Drawing.Point(271, 440);
+            this.startCollectingButton.Name = "startCollectingButton";
+            this.startCollectingButton.Size = new System.Drawing.Size(111, 31);
+            this.startCollectingButton.TabIndex = 16;
+            this.startCollectingButton.Text = "Start Collecting";
+            this.startCollectingButton.UseVisualStyleBackColor = true;
+            this.startCollectingButton.Click += new System.EventHandler(this.startCollectingButton_Click);
             // 
-            // panel1
+            // waveformPanel
             // 
-            this.panel1.Location = new System.Drawing.Point(399, 403);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(500, 155);
-            this.panel1.TabIndex = 17;
-            this.panel1.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
+            this.waveformPanel.Location = new System.Drawing.Point(399, 403);
+            this.waveformPanel.Name = "waveformPanel";
+            this.waveformPanel.Size = new System.Drawing.Size(500, 155);
+            this.waveformPanel.TabIndex = 17;
+            this.waveformPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.waveformPanel_Paint);
             // 
-            // button3
+            // getOneWaveformButton
             // 
-            this.button3.Location = new System.Drawing.Point(291, 477);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(91, 31);
-            this.button3.TabIndex = 18;
-            this.button3.Text = "Get 1";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.getOneWaveformButton.Location = new System.Drawing.Point(291, 477);
+            this.getOneWaveformButton.Name = "getOneWaveformButton";
+            this.getOneWaveformButton.Size = new System.Drawing.Size(91, 31);
+            this.getOneWaveformButton.TabIndex = 18;
+            this.getOneWaveformButton.Text = "Get 1";
+            this.getOneWaveformButton.UseVisualStyleBackColor = true;
+            this.getOneWaveformButton.Click += new System.EventHandler(this.getOneWaveformButton_Click);
             // 
             // commsTestButton
             // 
@@ -266,15 +266,15 @@ namespace MicroSpirometerApp
             this.commsTestButton.UseVisualStyleBackColor = true;
             this.commsTestButton.Click += new System.EventHandler(this.commsTestButton_Click);
             // 
-            // button5
+            // startCommsTestButton
             // 
-            this.button5.Location = new System.Drawing.Point(21, 358);
-            this.button5.Name = "button5";
-            this.button5.Size = new System.Drawing.Size(99, 26);
-            this.button5.TabIndex = 19;
-            this.button5.Text = "Start Comms Test";
-            this.button5.UseVisualStyleBackColor = true;
-            this.button5.Click += new System.EventHandler(this.button5_Click);
+            this.startCommsTestButton.Location = new System.Drawing.Point(21, 358);
+            this.startCommsTestButton.Name = "startCommsTestButton";
+            this.startCommsTestButton.Size = new System.Drawing.Size(99, 26);
+            this.startCommsTestButton.TabIndex = 19;
+            this.startCommsTestButton.Text = "Start Comms Test";
+            this.startCommsTestButton.UseVisualStyleBackColor = true;
+            this.startCommsTestButton.Click += new System.EventHandler(this.startCommsTestButton_Click);
             // 
             // buttonRemoteBlow
             // 
@@ -296,35 +296,35 @@ namespace MicroSpirometerApp
             this.powerDownButton.UseVisualStyleBackColor = true;
             this.powerDownButton.Click += new System.EventHandler(this.powerDownButton_Click);
             // 
-            // button6
+            // rebootButton
             // 
-            this.button6.Location = new System.Drawing.Point(152, 80);
-            this.button6.Name = "button6";
-            this.button6.Size = new System.Drawing.Size(99, 26);
-            this.button6.TabIndex = 23;
-            this.button6.Text = "Reboot";
-            this.button6.UseVisualStyleBackColor = true;
-            this.button6.Click += new System.EventHandler(this.button6_Click);
+            this.rebootButton.Location = new System.Drawing.Point(152, 80);
+            this.rebootButton.Name = "rebootButton";
+            this.rebootButton.Size = new System.Drawing.Size(99, 26);
+            this.rebootButton.TabIndex = 23;
+            this.rebootButton.Text = "Reboot";
+            this.rebootButton.UseVisualStyleBackColor = true;
+            this.rebootButton.Click += new System.EventHandler(this.rebootButton_Click);
             // 
-            // button7
+            // startBattTestButton
             // 
-            this.button7.Location = new System.Drawing.Point(152, 358);
-            this.button7.Name = "button7";
-            this.button7.Size = new System.Drawing.Size(75, 23);
-            this.button7.TabIndex = 24;
-            this.button7.Text = "Start Batt Test";
-            this.button7.UseVisualStyleBackColor = true;
-            this.button7.Click += new System.EventHandler(this.button7_Click);
+            this.startBattTestButton.Location = new System.Drawing.Point(152, 358);
+            this.startBattTestButton.Name = "startBattTestButton";
+            this.startBattTestButton.Size = new System.Drawing.Size(75, 23);
+            this.startBattTestButton.TabIndex = 24;
+            this.startBattTestButton.Text = "Start Batt Test";
+            this.startBattTestButton.UseVisualStyleBackColor = true;
+            this.startBattTestButton.Click += new System.EventHandler(this.startBattTestButton_Click);
             // 
-            // button8
+            // stopBattTestButton
             // 
-            this.button8.Location = new System.Drawing.Point(152, 390);
-            this.button8.Name = "button8";
-            this.button8.Size = new System.Drawing.Size(75, 23);
-            this.button8.TabIndex = 25;
-            this.button8.Text = "Stop Batt Test";
-            this.button8.UseVisualStyleBackColor = true;
-            this.button8.Click += new System.EventHandler(this.button8_Click);
+            this.stopBattTestButton.Location = new System.Drawing.Point(152, 390);
+            this.stopBattTestButton.Name = "stopBattTestButton";
+            this.stopBattTestButton.Size = new System.Drawing.Size(75, 23);
+            this.stopBattTestButton.TabIndex = 25;
+            this.stopBattTestButton.Text = "Stop Batt Test";
+            this.stopBattTestButton.UseVisualStyleBackColor = true;
+            this.stopBattTestButton.Click += new System.EventHandler(this.stopBattTestButton_Click);
             // 
             // button_GetRawData
             // 
@@ -352,17 +352,17 @@ namespace MicroSpirometerApp
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(923, 570);
             this.Controls.Add(this.button_ClearOutputBox);
-            this.Controls.Add(this.button8);
-            this.Controls.Add(this.button7);
-            this.Controls.Add(this.button6);
+            this.Controls.Add(this.stopBattTestButton);
+            this.Controls.Add(this.startBattTestButton);
+            this.Controls.Add(this.rebootButton);
             this.Controls.Add(this.powerDownButton);
             this.Controls.Add(this.buttonRemoteBlow);
             this.Controls.Add(this.commsTestButton);
-            this.Controls.Add(this.button5);
-            this.Controls.Add(this.button3);
-            this.Controls.Add(this.panel1);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.startCommsTestButton);
+            this.Controls.Add(this.getOneWaveformButton);
+            this.Controls.Add(this.waveformPanel);
+            this.Controls.Add(this.startCollectingButton);
+            this.Controls.Add(this.initWaveformsButton);
             this.Controls.Add(this.closeButton);
             this.Controls.Add(this.setPcbaSerialButton);
             this.Controls.Add(this.getPcbaSerialButton);
@@ -406,17 +406,17 @@ namespace MicroSpirometerApp
         private System.Windows.Forms.Button setPcbaSerialButton;
         private System.Windows.Forms.Button getPcbaSerialButton;
         private System.Windows.Forms.Button closeButton;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button initWaveformsButton;
+        private System.Windows.Forms.Button startCollectingButton;
+        private System.Windows.Forms.Panel waveformPanel;
+        private System.Windows.Forms.Button getOneWaveformButton;
         private System.Windows.Forms.Button commsTestButton;
-        private System.Windows.Forms.Button button5;
+        private System.Windows.Forms.Button startCommsTestButton;
         private System.Windows.Forms.Button buttonRemoteBlow;
         private System.Windows.Forms.Button powerDownButton;
-        private System.Windows.Forms.Button button6;
-        private System.Windows.Forms.Button button7;
-        private System.Windows.Forms.Button button8;
+        private System.Windows.Forms.Button rebootButton;
+        private System.Windows.Forms.Button startBattTestButton;
+        private System.Windows.Forms.Button stopBattTestButton;
         private System.Windows.Forms.Button button_GetRawData;
         private System.Windows.Forms.Button button_ClearOutputBox;
     }

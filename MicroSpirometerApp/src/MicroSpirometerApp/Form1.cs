@@ -226,7 +226,7 @@ namespace MicroSpirometerApp
             m_dev.SendPacketDeleteRecords();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void getallResultsButton_Click(object sender, EventArgs e)
         {            
             m_dev.SendPacketAllDataRequired();
         }
@@ -298,12 +298,12 @@ namespace MicroSpirometerApp
 
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void initWaveformsButton_Click(object sender, EventArgs e)
         {
             m_dev.SendPacketStartWaveform();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void startCollectingButton_Click(object sender, EventArgs e)
         {
             continuous = true;
             m_dev.SendPacketGetWaveform();
@@ -317,7 +317,7 @@ namespace MicroSpirometerApp
             // Keeps a private copy for Paint, which runs later when the panel repaints.
             waveData = (byte[])bytes.Clone();
 
-            panel1.Invalidate();
+            waveformPanel.Invalidate();
             // In continuous mode every reply triggers the next request. Get 1 and Stop clear the
             // flag.
             if (continuous)
@@ -330,7 +330,7 @@ namespace MicroSpirometerApp
         /// X is the sample index and Y is the raw byte used as a pixel row. The first zero byte
         /// ends the trace, and the first segment starts and ends on sample 0.
         /// </summary>
-        private void panel1_Paint(object sender, PaintEventArgs e)
+        private void waveformPanel_Paint(object sender, PaintEventArgs e)
         {
             if (waveData != null)
             {         
@@ -349,13 +349,13 @@ namespace MicroSpirometerApp
             }
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void getOneWaveformButton_Click(object sender, EventArgs e)
         {
             continuous = false;
             m_dev.SendPacketGetWaveform();
         }
 
-        private void button5_Click(object sender, EventArgs e)
+        private void startCommsTestButton_Click(object sender, EventArgs e)
         {            
             m_dev.SendPacketCommsProductionTest(0);
         }
@@ -380,7 +380,7 @@ namespace MicroSpirometerApp
         /// replaces m_dev, which is closed first. There is a 500 ms wait after opening and
         /// another before closing.
         /// </summary>
-        private void button6_Click(object sender, EventArgs e)
+        private void rebootButton_Click(object sender, EventArgs e)
         {
             if (m_dev != null)
                 m_dev.Close();
@@ -392,13 +392,13 @@ namespace MicroSpirometerApp
             m_dev.Close();
         }
 
-        private void button7_Click(object sender, EventArgs e)
+        private void startBattTestButton_Click(object sender, EventArgs e)
         {
             continuous = true;
             m_dev.SendPacketBatteryTypeTest();
         }
 
-        private void button8_Click(object sender, EventArgs e)
+        private void stopBattTestButton_Click(object sender, EventArgs e)
         {
             // Only clears the flag. The loop ends when the next battery-test reply arrives and
             // sends nothing further.
