@@ -47,12 +47,12 @@ namespace MicroSpirometerApp
         {
             AddOutput("===========================================");
             // A null Exam prints an empty date and no tests.
-            AddOutput("Exam Date: " + (m_dev.Exam != null ? ((Exam)m_dev.Exam).DateTime.ToString() : ""));
+            AddOutput("Exam Date: " + (m_dev.Exam != null ? m_dev.Exam.DateTime.ToString() : ""));
             AddOutput("===========================================");
 
             if (m_dev.Exam != null)
             {
-                foreach (Test test in ((Exam)m_dev.Exam).Tests)
+                foreach (Test test in m_dev.Exam.Tests)
                 {
                     AddOutput("Test Date: " + test.DateTime);
 
@@ -187,8 +187,7 @@ namespace MicroSpirometerApp
                     break;
             }
             
-            string output_msg = callback_string + " (" + DateTime.Now.ToLongTimeString() + ")";
-            AddOutput(output_msg);
+            AddOutput(callback_string + " (" + DateTime.Now.ToLongTimeString() + ")");
         }
 
         private void m_dev_PacketUnitInfoRecieved(object sender, EventArgs e)
@@ -203,12 +202,12 @@ namespace MicroSpirometerApp
 
         private void m_dev_PacketFailRecieved(object sender, EventArgs e)
         {
-            AddOutput("" + "Failed");
+            AddOutput("Failed");
         }
 
         private void m_dev_PacketSucessRecieved(object sender, EventArgs e)
         {
-            AddOutput("" + "Sucess");
+            AddOutput("Sucess");
         }
 
         /// <summary>
@@ -335,10 +334,10 @@ namespace MicroSpirometerApp
             if (waveData != null)
             {         
                 e.Graphics.Clear(Color.White);
-                Point p1 = new Point(0,(int)waveData[0]);
+                Point p1 = new Point(0,waveData[0]);
                 for (int i = 0; i < waveData.Length; i++)
                 {
-                    Point p2 = new Point(i,(int)waveData[i]);
+                    Point p2 = new Point(i,waveData[i]);
                     if (waveData[i] == 0)
                         return;
 

@@ -192,8 +192,7 @@ namespace MicroSpirometerApp
 				{
 					// Adding 7 skips the seven characters of "MICRO I". Trailing NUL padding is
 					// cut before whitespace is trimmed, so "MICRO I 2.1\0\0" gives "2.1".
-					string h = deviceCheckWorker.DeviceFirmwareInfo.Substring(i+7);
-					firmwareVersion = h.TrimEnd(new char[] {'\0'}).Trim();
+					firmwareVersion = deviceCheckWorker.DeviceFirmwareInfo.Substring(i+7).TrimEnd(new char[] {'\0'}).Trim();
 					mainPanel.SetFirmwareVersion(firmwareVersion);
 				}
 

@@ -182,7 +182,7 @@ namespace MicroSpirometerApp.Controls
         /// </summary>
         private void SetItemNameAndImage(ToolStripDropDownItem menuItem, LanguageType lang)
         {
-            menuItem.Tag = (object)lang;
+            menuItem.Tag = lang;
 
             string name;
             Image image;
