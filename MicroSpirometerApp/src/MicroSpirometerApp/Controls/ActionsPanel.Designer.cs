@@ -32,11 +32,11 @@ namespace MicroSpirometerApp.Controls
             this.changeDeviceSettingsLabel = new System.Windows.Forms.Label();
             this.changeDeviceSettingsLinkLabel = new System.Windows.Forms.LinkLabel();
             this.actionsLabel = new System.Windows.Forms.Label();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.changeDeviceDatePanel = new System.Windows.Forms.Panel();
             this.pictureBox_Clock = new System.Windows.Forms.PictureBox();
             this.changeDeviceDateTimeLabel = new System.Windows.Forms.Label();
             this.changeDeviceDateLinkLabel = new System.Windows.Forms.LinkLabel();
-            this.panel2 = new System.Windows.Forms.Panel();
+            this.changeDeviceSettingsPanel = new System.Windows.Forms.Panel();
             this.patientPanel = new System.Windows.Forms.Panel();
             this.patLastNameLabel = new System.Windows.Forms.Label();
             this.patLastNameTextBox = new System.Windows.Forms.TextBox();
@@ -61,9 +61,9 @@ namespace MicroSpirometerApp.Controls
             this.upgradeDeviceFirmwareLabel = new System.Windows.Forms.Label();
             this.upgradeDeviceFirmwareLinkLabel = new System.Windows.Forms.LinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_SettingsIcon)).BeginInit();
-            this.panel1.SuspendLayout();
+            this.changeDeviceDatePanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_Clock)).BeginInit();
-            this.panel2.SuspendLayout();
+            this.changeDeviceSettingsPanel.SuspendLayout();
             this.patientPanel.SuspendLayout();
             this.uploadToScreenPanel.SuspendLayout();
             this.uploadToPdfPanel.SuspendLayout();
@@ -118,15 +118,15 @@ namespace MicroSpirometerApp.Controls
             this.actionsLabel.Text = "Actions";
             this.actionsLabel.UseCompatibleTextRendering = true;
             // 
-            // panel1
+            // changeDeviceDatePanel
             // 
-            this.panel1.Controls.Add(this.pictureBox_Clock);
-            this.panel1.Controls.Add(this.changeDeviceDateTimeLabel);
-            this.panel1.Controls.Add(this.changeDeviceDateLinkLabel);
-            this.panel1.Location = new System.Drawing.Point(17, 330);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(400, 46);
-            this.panel1.TabIndex = 94;
+            this.changeDeviceDatePanel.Controls.Add(this.pictureBox_Clock);
+            this.changeDeviceDatePanel.Controls.Add(this.changeDeviceDateTimeLabel);
+            this.changeDeviceDatePanel.Controls.Add(this.changeDeviceDateLinkLabel);
+            this.changeDeviceDatePanel.Location = new System.Drawing.Point(17, 330);
+            this.changeDeviceDatePanel.Name = "changeDeviceDatePanel";
+            this.changeDeviceDatePanel.Size = new System.Drawing.Size(400, 46);
+            this.changeDeviceDatePanel.TabIndex = 94;
             // 
             // pictureBox_Clock
             // 
@@ -160,15 +160,15 @@ namespace MicroSpirometerApp.Controls
             this.changeDeviceDateLinkLabel.Text = "Change Device Date/Time";
             this.changeDeviceDateLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.changeDeviceDateTimeLinkLabel_LinkClicked);
             // 
-            // panel2
+            // changeDeviceSettingsPanel
             // 
-            this.panel2.Controls.Add(this.pictureBox_SettingsIcon);
-            this.panel2.Controls.Add(this.changeDeviceSettingsLinkLabel);
-            this.panel2.Controls.Add(this.changeDeviceSettingsLabel);
-            this.panel2.Location = new System.Drawing.Point(17, 270);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(400, 60);
-            this.panel2.TabIndex = 93;
+            this.changeDeviceSettingsPanel.Controls.Add(this.pictureBox_SettingsIcon);
+            this.changeDeviceSettingsPanel.Controls.Add(this.changeDeviceSettingsLinkLabel);
+            this.changeDeviceSettingsPanel.Controls.Add(this.changeDeviceSettingsLabel);
+            this.changeDeviceSettingsPanel.Location = new System.Drawing.Point(17, 270);
+            this.changeDeviceSettingsPanel.Name = "changeDeviceSettingsPanel";
+            this.changeDeviceSettingsPanel.Size = new System.Drawing.Size(400, 60);
+            this.changeDeviceSettingsPanel.TabIndex = 93;
             // 
             // patientPanel
             // 
@@ -420,8 +420,8 @@ namespace MicroSpirometerApp.Controls
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.lineControl1);
             this.Controls.Add(this.patientPanel);
-            this.Controls.Add(this.panel2);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.changeDeviceSettingsPanel);
+            this.Controls.Add(this.changeDeviceDatePanel);
             this.Controls.Add(this.uploadToPdfPanel);
             this.Controls.Add(this.uploadToPrintPreviewPanel);
             this.Controls.Add(this.upgradeDeviceFirmwarePanel);
@@ -430,11 +430,11 @@ namespace MicroSpirometerApp.Controls
             this.Name = "ActionsPanel";
             this.Size = new System.Drawing.Size(428, 423);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_SettingsIcon)).EndInit();
-            this.panel1.ResumeLayout(false);
-            this.panel1.PerformLayout();
+            this.changeDeviceDatePanel.ResumeLayout(false);
+            this.changeDeviceDatePanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_Clock)).EndInit();
-            this.panel2.ResumeLayout(false);
-            this.panel2.PerformLayout();
+            this.changeDeviceSettingsPanel.ResumeLayout(false);
+            this.changeDeviceSettingsPanel.PerformLayout();
             this.patientPanel.ResumeLayout(false);
             this.patientPanel.PerformLayout();
             this.uploadToScreenPanel.ResumeLayout(false);
@@ -472,11 +472,11 @@ namespace MicroSpirometerApp.Controls
         private System.Windows.Forms.Panel uploadToPrintPreviewPanel;
         private System.Windows.Forms.Panel uploadToPdfPanel;
         private System.Windows.Forms.Panel uploadToScreenPanel;
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel changeDeviceDatePanel;
         private System.Windows.Forms.PictureBox pictureBox_Clock;
         private System.Windows.Forms.Label changeDeviceDateTimeLabel;
         private System.Windows.Forms.LinkLabel changeDeviceDateLinkLabel;
-        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Panel changeDeviceSettingsPanel;
         private System.Windows.Forms.Panel patientPanel;
         private System.Windows.Forms.Label patLastNameLabel;
         private System.Windows.Forms.TextBox patLastNameTextBox;
