@@ -12,11 +12,11 @@ namespace MicroSpirometer.Region
         /// </summary>
         public string GetName( LanguageType type )
         {
-            string defaultText;
-            Image defaultImage;
+            string languageName;
+            Image flagImage;
 
-            GetNameAndImage( type, out defaultText, out defaultImage );
-            return defaultText;
+            GetNameAndImage( type, out languageName, out flagImage );
+            return languageName;
         }
 
         public CultureInfo CreateCulture( LanguageType language )
